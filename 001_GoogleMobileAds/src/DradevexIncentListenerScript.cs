@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class DradevexIncentListenerScript : MonoBehaviour
+{
+
+	void Start()
+	{
+	}
+
+	void incentReceive(string zoneId){
+		
+	
+	}
+
+	void failReceivingIncent(string zoneId){
+		
+	
+	}
+	
+	void rewardsReceived(string data){
+		// An unset level reads as 0, so the first payout saves level 1.
+		int lv = PlayerPrefs.GetInt ("PREF_CURRENT_LEVEL", 0);
+		PlayerPrefs.SetInt("PREF_CURRENT_LEVEL", lv + 1);
+		// Needs an active object named Menu, or this throws.
+		GameObject.Find ("Menu").GetComponent<Mode1PlayerMenuControl> ().FlagsIn ();
+	}
+
+	void hasPendingRewards(string result){
+		
+	
+	}
+
+}
