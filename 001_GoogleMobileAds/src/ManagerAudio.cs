@@ -2,6 +2,10 @@ using UnityEngine;
 
 public class ManagerAudio : MonoBehaviour
 {
+	// Positions in clips of the effects and music that the menus name.
+	public enum Effects { Confirm = Constants.AUDIO_MENUSELEC_POSITION }
+	public enum Audios { Menu = Constants.MUSIC_MENU, Battle = Constants.MUSIC_GAME }
+
 	public static ManagerAudio instance  = null;
 	public AudioClip[] clips;
 	//Effects
