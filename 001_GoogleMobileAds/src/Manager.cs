@@ -343,6 +343,7 @@ public class Manager : MonoBehaviour
 				// Player 2 only reaches here in two-player mode or through calls from outside this
 				// class.
 				renderItem2.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Images/player_item2");
+				this.Invoke ("ResetShootButtonP2",0.1f);
 				switch (player2.objectRival) {
 				case 101: 
 					useItemMissileP2 ();

@@ -83,8 +83,8 @@ public class ManagerAudio : MonoBehaviour
 	{
 		if(soundSatus){
 			effectsP1.clip = clips [effect];
-			// Clip 4 plays a little quieter on player 1's channel, and clip 5 does the same on
-			// player 2's; every other clip plays at full volume.
+			// Clip 4 plays a little quieter, on both players' channels; every other clip plays at
+			// full volume.
 			if (effect == 4) {
 				effectsP1.volume = 0.8f;
 			} else {
@@ -98,7 +98,7 @@ public class ManagerAudio : MonoBehaviour
 	{
 		if(soundSatus){
 			effectsP2.clip = clips [effect];
-			if (effect == 5) {
+			if (effect == 4) {
 				effectsP2.volume = 0.8f;
 			} else {
 				effectsP2.volume = 1.0f;

@@ -51,11 +51,11 @@ public class ManagerOnGui : MonoBehaviour {
 				break;
 			case "STATE_GAME_OVER":
 				if(Global.gameMode.Equals("TWO_PLAYER_MODE")) {
-					// The banner style follows the survivor: player 1 at zero health uses
-					// styleWin2. If neither is at zero, no score is drawn.
-					if(player1.health == 0) {
+					// The banner style follows the survivor: player 1 at or below zero health uses
+					// styleWin2. If neither is, no score is drawn.
+					if(player1.health <= 0) {
 						GUI.Label(new Rect(0, Screen.height - posScore.y, Screen.width, 100), Global.player1Wins + " - " + Global.player2Wins, styleWin2);						
-					} else if(player2.health == 0) {
+					} else if(player2.health <= 0) {
 						GUI.Label(new Rect(0, Screen.height - posScore.y, Screen.width, 100), Global.player1Wins + " - " + Global.player2Wins, styleWin1);
 					}
 				}

@@ -283,8 +283,7 @@ public class ModeSelection : MonoBehaviour
 		//Restarting the position of players
 
 		Player1.transform.position = new Vector3 (Player1.transform.position.x,6.99f,-3f);
-		// Both players are placed at player one's x, so they share a column at this reset.
-		Player2.transform.position = new Vector3 (Player1.transform.position.x,6.99f,-3f);
+		Player2.transform.position = new Vector3 (Player2.transform.position.x,6.99f,-3f);
         Player1.GetComponent<Player1Controller>().ClearSlider();
         Player2.GetComponent<Player2Controller>().ClearSlider();
 	}

@@ -139,8 +139,7 @@ public class Player2Controller : MonoBehaviour {
                     spriteName = col.gameObject.transform.GetComponent<SpriteRenderer>().sprite.name;
                 }
 
-                // Each box type adds its own explosion, and ExplosionMuro is always spawned
-                // afterwards, so box1 gets two.
+                // Each box type adds its own explosion.
                 switch (spriteName) {
                 case "box1":
                     Instantiate(Resources.Load("PrefabsObstacle/ExplosionMuro"),
@@ -173,11 +172,6 @@ public class Player2Controller : MonoBehaviour {
                                 Quaternion.identity);
                     break;
                 }
-
-                Instantiate(Resources.Load("PrefabsObstacle/ExplosionMuro"),
-                            new Vector3(col.gameObject.transform.position.x + 0.2f,
-                                        col.gameObject.transform.position.y, -1),
-                            Quaternion.identity);
 
                 Destroy(col.gameObject);
             }

@@ -97,12 +97,6 @@ public class Player2IA : MonoBehaviour {
                 if (child.transform.position.x < this.transform.position.x) {
                     if (child.transform.position.y > anticipationY) {
 
-                        // Every child that is not an ItemBox and has no children of its own is
-                        // destroyed here. The name switch below still runs on it this frame.
-                        if (!child.name.Equals("ItemBox(Clone)") && child.childCount == 0) {
-                            Destroy(child.gameObject);
-                        }
-
                         switch (child.transform.name) {
                         case "SmallBox(Clone)":
                             if (child.position.x > anticipationX) {
