@@ -79,9 +79,9 @@ public static class Scenes
 		Box(planet, 6, 6, false);
 		planet.AddComponent<BoxCollider>().size = new Vector3(1.6f, 2, 1);
 		Animated(planet).AddTransition("Earthquake", "Base_Layer.EarthQuake", 0, 3);
-		GameObject top = Make(surface, x, 0);
+		GameObject top = Make(surface, x, 0.1f);
 		top.tag = "Badrrel";
-		Box(top, 1, 0.2f, true);
+		Box(top, 1, 0.4f, true);
 		Animated(top).AddTransition("Fall", "Base_Layer.Fall", 0, 0.3f).AddTransition("FallLess", "Base_Layer.FallLess", 0, 0.3f);
 		return planet;
 	}
@@ -198,6 +198,24 @@ public static class Scenes
 		Text no = Button("ButtonIncentNo", 1, 1, -6).AddComponent<Text>();
 		foreach (Behaviour part in new Behaviour[] { dialog, dialogBackground, question, yes, no }) part.enabled = false;
 
+		// The runners come before the manager, so that a runner's landing is seen before a jump is asked for.
+		Slider health1, health2;
+		GameObject shield1, shield2;
+		Player1Controller player1 = Runner("Player1", -RunnerX, out health1, out shield1).AddComponent<Player1Controller>();
+		Player2Controller player2 = Runner("Player2", RunnerX, out health2, out shield2).AddComponent<Player2Controller>();
+		player1.PlayerChooser = chooser1;
+		player1.whatIsGround = 1 << GroundLayer;
+		player1.posInitial = -RunnerX;
+		player1.healthBarSlider = health1;
+		player1.shieldObject = shield1;
+		player1.animPlanet = planet1.GetComponent<Animator>();
+		player2.PlayerChooser = chooser2;
+		player2.whatIsGround = 1 << GroundLayer;
+		player2.posInitial = RunnerX;
+		player2.healthBarSlider = health2;
+		player2.shieldObject = shield2;
+		player2.animPlanet = planet2.GetComponent<Animator>();
+
 		// The manager's object: the battle, the services, the ads, the HUD, the bottom bar and the sound.
 		GameObject managerObject = Make("Manager");
 		Manager manager = managerObject.AddComponent<Manager>();
@@ -218,22 +236,6 @@ public static class Scenes
 		modes.answerYes = bar.answerYes = yes;
 		modes.answerNo = bar.answerNo = no;
 
-		Slider health1, health2;
-		GameObject shield1, shield2;
-		Player1Controller player1 = Runner("Player1", -RunnerX, out health1, out shield1).AddComponent<Player1Controller>();
-		Player2Controller player2 = Runner("Player2", RunnerX, out health2, out shield2).AddComponent<Player2Controller>();
-		player1.PlayerChooser = chooser1;
-		player1.whatIsGround = 1 << GroundLayer;
-		player1.posInitial = -RunnerX;
-		player1.healthBarSlider = health1;
-		player1.shieldObject = shield1;
-		player1.animPlanet = planet1.GetComponent<Animator>();
-		player2.PlayerChooser = chooser2;
-		player2.whatIsGround = 1 << GroundLayer;
-		player2.posInitial = RunnerX;
-		player2.healthBarSlider = health2;
-		player2.shieldObject = shield2;
-		player2.animPlanet = planet2.GetComponent<Animator>();
 		Player2IA computer = player2.gameObject.AddComponent<Player2IA>();
 		computer.controller = player2;
 		computer.manager = manager;
