@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-	public const int GroundLayer = 8;
+	const int GroundLayer = 8;
 	// The runners' places, over the tops of their planets.
 	public const float RunnerX = 5.3f;
 

@@ -238,6 +238,7 @@ public class Jobs
 		Play.One.coins = 100;
 		Engine.Step();
 		Engine.Key("w");
+		Assert.Equal(19, Play.One.coins);
 		GameObject meteor = Play.Find("Meteorito(Clone)");
 		Engine.Wait(0.5f);
 		Assert.True(meteor.transform.position.x > -4.6f);

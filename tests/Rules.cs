@@ -109,6 +109,19 @@ public class Rules
 		Assert.Equal(unlocked ? 19 : uses + 1, PlayerPrefs.GetInt("PREFS_ACHIEVE_102", 0));
 	}
 
+	[Fact]
+	public void ThePlanetsSpinFasterAsTheRoundGoesOn()
+	{
+		Play.Scene("Game");
+		Play.Battle();
+		BarrelP1 planet = Play.Get<BarrelP1>("Barrel1");
+		Assert.Equal(30, planet.speed);
+		Engine.Wait(19);
+		Assert.Equal(45, planet.speed);
+		Assert.True(Play.Get<ManagerAudio>("Manager").speedPlanetSoundP1.isPlaying);
+		Assert.True(Play.Find("Barrel1").transform.childCount <= 6);
+	}
+
 	// Contacts
 	[Fact]
 	public void ABoxMetFromAboveDoesNothing()

@@ -90,7 +90,7 @@ namespace UnityEngine
 	// Without transitions a layer stays in its entry state.
 	public class Animator : Behaviour
 	{
-		public const string Entry = "Entry";
+		const string Entry = "Entry";
 		readonly List<Tuple<string, int, string, float>> transitions = new List<Tuple<string, int, string, float>>();
 		Dictionary<string, float> floats = new Dictionary<string, float>();
 		Dictionary<string, bool> bools = new Dictionary<string, bool>();
@@ -108,7 +108,6 @@ namespace UnityEngine
 		public void SetFloat(string name, float value) { floats[name] = value; }
 		public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0; }
 		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) {
 			Tuple<string, float> state;
