@@ -49,7 +49,7 @@ namespace UnityEngine
 		// Hits the active object whose box covers the ray's point, the one nearest the camera first.
 		public static bool Raycast(Ray ray, out RaycastHit hit) {
 			BoxCollider best = null;
-			foreach (BoxCollider box in Engine.Objects.SelectMany(o => o.components.OfType<BoxCollider>()).ToList()) {
+			foreach (BoxCollider box in Engine.All<BoxCollider>()) {
 				Vector3 p = box.transform.position;
 				bool covers = Math.Abs(ray.origin.x - p.x) <= box.size.x / 2 && Math.Abs(ray.origin.y - p.y) <= box.size.y / 2;
 				if (covers && (best == null || p.z < best.transform.position.z)) best = box;
@@ -64,20 +64,16 @@ namespace UnityEngine
 		const float gravity = 9.81f;
 		internal static readonly HashSet<Tuple<Collider2D, Collider2D>> touching = new HashSet<Tuple<Collider2D, Collider2D>>();
 
-		static List<Collider2D> Colliders() {
-			return Engine.Objects.SelectMany(o => o.components.OfType<Collider2D>()).ToList();
-		}
-
 		public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask) {
-			return Colliders().FirstOrDefault(c => (layerMask & 1 << c.gameObject.layer) != 0
+			return Engine.All<Collider2D>().FirstOrDefault(c => (layerMask & 1 << c.gameObject.layer) != 0
 				&& Math.Pow(Math.Max(c.Gap(point, 0), 0), 2) + Math.Pow(Math.Max(c.Gap(point, 1), 0), 2) <= radius * radius);
 		}
 
 		// One fixed step: gravity and motion, landing on the top of a solid collider, then the
 		// contacts that began, each sent once to the scripts on both objects.
 		internal static void Simulate(float dt) {
-			List<Collider2D> colliders = Colliders();
-			foreach (Rigidbody2D body in Engine.Objects.SelectMany(o => o.components.OfType<Rigidbody2D>()).ToList()) {
+			List<Collider2D> colliders = Engine.All<Collider2D>();
+			foreach (Rigidbody2D body in Engine.All<Rigidbody2D>()) {
 				body.velocity.y -= gravity * body.gravityScale * dt;
 				Vector3 from = body.transform.position, to = from + (Vector3)(body.velocity * dt);
 				Collider2D own = body.collider2D;
