@@ -29,7 +29,7 @@ namespace UnityEngine
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
-			GameObject copy = ((GameObject)original).Copy(true);
+			GameObject copy = ((GameObject)original).Copy();
 			copy.name = original.name + "(Clone)";
 			copy.transform.position = position;
 			Engine.Wake();
@@ -96,8 +96,8 @@ namespace UnityEngine
 		}
 
 		// A deep copy of this object and its children, each component copied with its fields.
-		internal GameObject Copy(bool inScene) {
-			GameObject copy = new GameObject(name, inScene) { tag = tag, layer = layer, active = active };
+		internal GameObject Copy() {
+			GameObject copy = new GameObject(name) { tag = tag, layer = layer, active = active };
 			copy.transform.localPosition = transform.localPosition;
 			copy.transform.localScale = transform.localScale;
 			copy.transform.angle = transform.angle;
@@ -106,7 +106,7 @@ namespace UnityEngine
 				c.gameObject = copy;
 				copy.components.Add(c);
 			}
-			foreach (Transform child in transform.children) child.gameObject.Copy(inScene).transform.SetParent(copy.transform, false);
+			foreach (Transform child in transform.children) child.gameObject.Copy().transform.SetParent(copy.transform, false);
 			return copy;
 		}
 	}
