@@ -253,20 +253,32 @@ public static class Scenes
 		Make("DradevexListener").AddComponent<DradevexListenerScript>();
 	}
 
-	// A trigger on a planet's surface, with coins above it as its children.
-	static void Obstacle(string name, string tag, string sprite, float width, float height, int coins)
+	// A trigger with its art, as the obstacles are made.
+	static GameObject Part(string name, string tag, string sprite, float x, float y, float width, float height, GameObject parent = null)
 	{
-		GameObject obstacle = Make(name);
-		obstacle.tag = tag;
-		Art(obstacle, sprite);
-		Box(obstacle, width, height, true);
-		for (int i = 1; i <= coins; i++) {
-			GameObject coin = Make("Coin", 0, height / 2 + 0.3f * i, 0, obstacle);
-			coin.tag = "Coin";
-			Art(coin, "coin");
-			Box(coin, 0.2f, 0.2f, true);
-		}
-		Engine.AddPrefab("PrefabsObstacle/" + name, obstacle);
+		GameObject part = Make(name, x, y, 0, parent);
+		part.tag = tag;
+		Art(part, sprite);
+		Box(part, width, height, true);
+		return part;
+	}
+
+	// A line of coins on an obstacle, from (x, y) a step apart.
+	static void Coins(GameObject obstacle, int count, float x, float y, float stepX, float stepY)
+	{
+		for (int i = 0; i < count; i++) Part("Coin", "Coin", "coin", x + i * stepX, y + i * stepY, 0.2f, 0.2f, obstacle);
+	}
+
+	// An obstacle stands on the planet's surface as its collider's height says.
+	static void Obstacle(GameObject obstacle)
+	{
+		Engine.AddPrefab("PrefabsObstacle/" + obstacle.name, obstacle);
+	}
+
+	// An obstacle of several parts is held by a plain one of no height, on the surface.
+	static GameObject Group(string name)
+	{
+		return Part(name, "Untagged", null, 0, 0, 0.3f, 0);
 	}
 
 	static void Prefabs()
@@ -318,19 +330,29 @@ public static class Scenes
 		Art(coinBody, "coin");
 		Engine.AddPrefab("PrefabsObstacle/CoinBody", coinBody);
 
-		// A box is taller than a runner's middle, so that it meets the runner from the side.
-		Obstacle("SmallBox", "Box", "box1", 0.3f, 0.5f, 0);
-		Obstacle("LongBox", "Box", "box2", 0.6f, 0.5f, 0);
-		Obstacle("BigBox", "Box", "box3", 0.4f, 0.8f, 0);
-		Obstacle("towerbox", "Box", "box4", 0.3f, 1, 0);
-		Obstacle("UpDownBox", "Box", "box5", 0.3f, 0.5f, 0);
-		Obstacle("BoxCoins", "Box", "box1", 0.3f, 0.5f, 1);
-		Obstacle("UpBoxCoins", "Box", "box2", 0.3f, 0.5f, 2);
-		Obstacle("coinx4up", "Untagged", null, 0.2f, 0.2f, 4);
-		Obstacle("ItemBox", "ItemBox", "itembox", 0.3f, 0.3f, 0);
-		Obstacle("PikeBoxUp", "PikeBox", "pike", 0.3f, 0.3f, 0);
-		Obstacle("PkieBox", "PikeBox", "pike", 0.3f, 0.3f, 0);
-		Obstacle("Health", "Health", "health", 0.3f, 0.3f, 0);
-		Obstacle("Shield", "Shield", "shield", 0.3f, 0.3f, 0);
+		// A box on the ground is taller than a runner's middle, so that it meets the runner from the
+		// side; a box up in the air passes over a runner that stays on the ground.
+		Obstacle(Part("SmallBox", "Box", "box1", 0, 0, 0.3f, 0.5f));
+		Obstacle(Part("LongBox", "Box", "box2", 0, 0, 0.6f, 0.5f));
+		Obstacle(Part("BigBox", "Box", "box3", 0, 0, 0.4f, 0.8f));
+		Obstacle(Part("towerbox", "Box", "box4", 0, 0, 0.3f, 1));
+		GameObject upDownBox = Group("UpDownBox");
+		Part("Box", "Box", "box5", 0, 1.25f, 0.3f, 0.5f, upDownBox);
+		// Coins over a box, taken by the jump over it; under a box in the air, taken on the ground;
+		// a column, taken by a jump.
+		GameObject boxCoins = Group("BoxCoins");
+		Part("Box", "Box", "box1", 0, 0.25f, 0.3f, 0.5f, boxCoins);
+		Coins(boxCoins, 5, 0, 0.8f, 0, 0.3f);
+		GameObject upBoxCoins = Group("UpBoxCoins");
+		Part("Box", "Box", "box2", 0, 1.25f, 0.6f, 0.5f, upBoxCoins);
+		Coins(upBoxCoins, 7, -0.9f, 0.4f, 0.3f, 0);
+		GameObject column = Group("coinx4up");
+		Coins(column, 4, 0, 0.35f, 0, 0.3f);
+		foreach (GameObject group in new[] { upDownBox, boxCoins, upBoxCoins, column }) Obstacle(group);
+		Obstacle(Part("ItemBox", "ItemBox", "itembox", 0, 0, 0.3f, 0.3f));
+		Obstacle(Part("PikeBoxUp", "PikeBox", "pike", 0, 0, 0.3f, 0.3f));
+		Obstacle(Part("PkieBox", "PikeBox", "pike", 0, 0, 0.3f, 0.3f));
+		Obstacle(Part("Health", "Health", "health", 0, 0, 0.3f, 0.3f));
+		Obstacle(Part("Shield", "Shield", "shield", 0, 0, 0.3f, 0.3f));
 	}
 }

@@ -122,6 +122,23 @@ public class Rules
 		Assert.True(Play.Find("Barrel1").transform.childCount <= 6);
 	}
 
+	[Fact]
+	public void ThePlanetsObstaclesStandOnTheirSurfaceFacingOut()
+	{
+		Play.Scene("Game");
+		Play.Battle();
+		Engine.Wait(6.5f);
+		foreach (string name in new[] { "Barrel1", "Barrel2" }) {
+			Transform planet = Play.Find(name).transform;
+			Assert.True(planet.childCount > 2);
+			foreach (Transform obstacle in planet) {
+				Vector3 offset = obstacle.position - planet.position;
+				double outward = System.Math.Atan2(offset.y, offset.x) * 180 / System.Math.PI - 90;
+				Assert.InRange(System.Math.IEEERemainder(planet.angle + obstacle.angle - outward, 360), -1, 1);
+			}
+		}
+	}
+
 	// Contacts
 	[Fact]
 	public void ABoxMetFromAboveDoesNothing()
@@ -152,8 +169,8 @@ public class Rules
 	{
 		Play.Scene("Game");
 		Play.Battle();
-		Play.Meet("PrefabsObstacle/BoxCoins", Left, -0.5f);
-		Assert.Equal(1, Play.One.coins);
+		Play.Meet("PrefabsObstacle/coinx4up", Left, 0);
+		Assert.Equal(2, Play.One.coins);
 		Assert.Equal(18, Play.One.health);
 		Play.Meet("PrefabsObstacle/Health", Left, 0.25f);
 		Assert.Equal(19, Play.One.health);
@@ -321,9 +338,16 @@ public class Rules
 	{
 		Play.Scene("Game");
 		Play.Battle();
-		Play.Meet("PrefabsObstacle/UpDownBox", Right - 0.6f, 0.25f).transform.parent = Play.Find("Barrel2").transform;
-		Engine.Wait(0.5f);
-		Assert.Equal(16, Play.Two.health);
+		// Standing on planet 2's surface 0.4 radians before the top, as the spin brings it: the
+		// computer stays on the ground, under the box in the air, and takes the coins beneath it.
+		Transform planet = Play.Find("Barrel2").transform;
+		float turn = 0.4f;
+		Vector3 at = planet.position + new Vector3(-3 * (float)System.Math.Sin(turn), 3 * (float)System.Math.Cos(turn));
+		GameObject obstacle = (GameObject)Object.Instantiate(Resources.Load("PrefabsObstacle/UpBoxCoins"), at, Quaternion.Euler(0, 0, turn * 180 / (float)System.Math.PI));
+		obstacle.transform.parent = planet;
+		Engine.Wait(1.6f);
+		Assert.Equal(7, Play.Two.coins);
+		Assert.Equal(18, Play.Two.health);
 	}
 
 	[Fact]

@@ -54,9 +54,10 @@ public class BarrelP1 : MonoBehaviour {
 			}
 		}
 		GameObject prefab = (GameObject)Resources.Load ("PrefabsObstacle/" + OBSTACLES [Random.Range (0, OBSTACLES.Length)]);
-		// The obstacle stands on the surface at the bottom, half a turn away from the runner.
+		// The obstacle stands upside down on the surface at the bottom, half a turn away from the
+		// runner, so that it stands upright when the spin brings it to the top.
 		float height = (collider2D.bounds.size.y + prefab.collider2D.bounds.size.y) / 2;
-		GameObject obstacle = (GameObject)Instantiate (prefab, transform.position - new Vector3 (0, height, 0), Quaternion.identity);
+		GameObject obstacle = (GameObject)Instantiate (prefab, transform.position - new Vector3 (0, height, 0), Quaternion.Euler (0, 0, 180));
 		obstacle.transform.parent = transform;
 	}
 

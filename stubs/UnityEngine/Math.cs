@@ -31,9 +31,12 @@ namespace UnityEngine
 		public override string ToString() { return string.Format("({0:0.00}, {1:0.00})", x, y); }
 	}
 
+	// A turn about z alone, in degrees, as the scripts' 2D scenes turn.
 	public struct Quaternion
 	{
+		internal float z;
 		public static Quaternion identity { get { return new Quaternion(); } }
+		public static Quaternion Euler(float x, float y, float z) { return new Quaternion { z = z }; }
 	}
 
 	public struct Rect

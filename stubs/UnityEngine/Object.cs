@@ -32,6 +32,7 @@ namespace UnityEngine
 			GameObject copy = ((GameObject)original).Copy();
 			copy.name = original.name + "(Clone)";
 			copy.transform.position = position;
+			copy.transform.angle = rotation.z;
 			Engine.Wake();
 			return copy;
 		}
@@ -159,10 +160,13 @@ namespace UnityEngine
 
 		public void SetParent(Transform value, bool worldPositionStays) {
 			Vector3 world = position;
+			float turn = worldAngle;
 			if (!ReferenceEquals(parentTransform, null)) parentTransform.children.Remove(this);
 			parentTransform = value;
 			if (!ReferenceEquals(value, null)) value.children.Add(this);
-			if (worldPositionStays) position = world;
+			if (!worldPositionStays) return;
+			position = world;
+			angle = turn - (ReferenceEquals(value, null) ? 0 : value.worldAngle);
 		}
 
 		float worldAngle { get { return angle + (ReferenceEquals(parentTransform, null) ? 0 : parentTransform.worldAngle); } }
