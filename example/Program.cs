@@ -2,6 +2,7 @@
 // the frames and feeds them the input typed on standard input, a command a line.
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -65,17 +66,21 @@ static class Program
 		}
 	}
 
-	// The screen as text: the labels drawn, each visible object's art and place, the sliders.
+	// The screen as text: the labels drawn, each object in sight with its art and place, the UI
+	// images and texts shown, the sliders, and the sounds that play.
 	static void Look()
 	{
 		foreach (string label in Engine.Labels) Console.WriteLine("text: " + label);
-		foreach (GameObject o in Engine.Objects) {
+		foreach (GameObject o in Engine.Objects.Where(Engine.Seen)) {
 			Renderer renderer = o.GetComponent<Renderer>();
 			SpriteRenderer sprite = renderer as SpriteRenderer;
 			UnityEngine.Object art = sprite != null && sprite.sprite != null ? sprite.sprite : renderer == null ? null : renderer.material.mainTexture;
 			if (art != null && renderer.enabled) Console.WriteLine(o.name + ": " + art.name + " at " + o.transform.position);
+			Behaviour ui = o.GetComponent<Image>() as Behaviour ?? o.GetComponent<Text>();
+			if (ui != null && ui.enabled) Console.WriteLine(o.name + ": " + ui.GetType().Name.ToLowerInvariant() + " at " + o.transform.position);
 			Slider slider = o.GetComponent<Slider>();
 			if (slider != null) Console.WriteLine(o.name + ": " + slider.value + " of " + slider.maxValue);
+			foreach (AudioSource source in o.GetComponents<AudioSource>().Where(s => s.isPlaying)) Console.WriteLine("playing " + source.clip.name);
 		}
 	}
 }

@@ -173,12 +173,18 @@ public static class Scenes
 		modes.TitlesPlayerVSMode = Make("TitlesPlayerVSMode", 0, 3.5f);
 		modes.PlanetsVSMode = Make("PlanetsVSMode", 0, -1.6f);
 		foreach (GameObject o in new[] { modes.PortraitPlayer1, modes.PortraitPlayer2, modes.TitlesPlayerVSMode, modes.PlanetsVSMode }) Animated(o);
-		Shows(Make("Player1Wins", -3, 1));
-		Shows(Make("Player2Wins", 3, 1));
+		// Player 1's win rests its portrait at y 0, which tells the bottom bar whose banner shows.
+		modes.PortraitPlayer1.GetComponent<Animator>().AddTransition("Player1Win", "Win").AddTransition("Player1WinHide", "Rest")
+			.AddPlace("Win", new Vector3(-3, 0)).AddPlace("Rest", new Vector3(-3, 0.5f));
+		// An object that the scripts show and hide with its animation starts out of sight.
+		foreach (GameObject banner in new[] { Make("Player1Wins", -3, 1), Make("Player2Wins", 3, 1) }) {
+			Art(banner, banner.name);
+			Shows(banner);
+		}
 		modes.back = Button("back", -8, 4);
-		Animated(modes.back);
+		Animated(modes.back).AddTransition("In", "Visible").AddTransition("Out", "Invisible");
 		modes.playButton = Button("ButtonPlay", 0, -3);
-		Animated(modes.playButton);
+		Animated(modes.playButton).AddTransition("VsModeSelection", "Visible").AddTransition("NoVisible", "NoVisible");
 		modes.p1ModeControl = flags;
 
 		Shows(Button("ButtonMap", -1, 3));
@@ -196,6 +202,8 @@ public static class Scenes
 		Text question = Make("IncentQuestion", 0, 2, -6).AddComponent<Text>();
 		Text yes = Button("ButtonIncentYes", -1, 1, -6).AddComponent<Text>();
 		Text no = Button("ButtonIncentNo", 1, 1, -6).AddComponent<Text>();
+		// The answers are texts with a click box, and no sprite.
+		yes.GetComponent<SpriteRenderer>().sprite = no.GetComponent<SpriteRenderer>().sprite = null;
 		foreach (Behaviour part in new Behaviour[] { dialog, dialogBackground, question, yes, no }) part.enabled = false;
 
 		// The runners come before the manager, so that a runner's landing is seen before a jump is asked for.
@@ -225,7 +233,14 @@ public static class Scenes
 		ManagerBottomBar bar = managerObject.AddComponent<ManagerBottomBar>();
 		ManagerAudio audio = managerObject.AddComponent<ManagerAudio>();
 		audio.clips = "box clip1 metalbox clip3 jump coin clip6 music_menu music_battle losecoins menuselect gameover".Split(' ').Select(n => new AudioClip { name = n }).ToArray();
-		foreach (FieldInfo source in typeof(ManagerAudio).GetFields().Where(f => f.FieldType == typeof(AudioSource))) source.SetValue(audio, managerObject.AddComponent<AudioSource>());
+		// Each source with a blank clip of its own name. The music, and the speed, shield and ice sounds
+		// that the scripts stop one by one, loop.
+		foreach (FieldInfo field in typeof(ManagerAudio).GetFields().Where(f => f.FieldType == typeof(AudioSource))) {
+			AudioSource source = managerObject.AddComponent<AudioSource>();
+			source.clip = new AudioClip { name = field.Name };
+			source.loop = new[] { "music", "speedPlanet", "shield", "ice" }.Any(field.Name.StartsWith);
+			field.SetValue(audio, source);
+		}
 		audio.renderMusic = bar.renderMusic = music;
 		audio.renderSound = bar.renderSound = sound;
 		modes.manager = manager;

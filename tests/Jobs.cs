@@ -311,9 +311,12 @@ public class Jobs
 		Assert.Equal(18, Play.Two.health);
 		Play.Two.health = 0;
 		Engine.Wait(1);
-		Engine.Click("ButtonMap");
+		Assert.True(Engine.Click("ButtonMap"));
 		Assert.Equal("STATE_HOME", Global.state);
 		Assert.True(Play.In("Menu", "Base_Layer.1playerModeMenu"));
+		Engine.Step();
+		Assert.False(Engine.Seen(Play.Find("Player1Wins")));
+		Assert.False(Engine.Click("ButtonMap"));
 	}
 
 	[Fact]

@@ -324,6 +324,19 @@ public class Rules
 	}
 
 	[Fact]
+	public void WhatTheAnimationsHideTakesNoClick()
+	{
+		Play.Scene("Game");
+		foreach (string name in new[] { "ButtonReplay", "ButtonPlay", "ButtonMap", "back", "Player1Wins" }) Assert.False(Engine.Click(name), name);
+		Assert.Equal("STATE_HOME", Global.state);
+		Engine.Click("vsmode");
+		Engine.Step();
+		Assert.True(Engine.Click("back"));
+		Engine.Step();
+		Assert.False(Engine.Click("ButtonPlay"));
+	}
+
+	[Fact]
 	public void TheUnlockOfferGoesAtLevelSix()
 	{
 		Play.Scene("Game");

@@ -47,13 +47,17 @@ namespace UnityEngine
 		public Rect rect;
 	}
 
+	// A blank clip lasts a second, unless its source loops it.
 	public class AudioSource : Behaviour
 	{
+		bool playing;
+		float started;
 		public AudioClip clip;
 		public float volume = 1;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public bool loop;
+		public bool isPlaying { get { return playing && (loop || Time.time < started + 1); } }
+		public void Play() { playing = true; started = Time.time; }
+		public void Stop() { playing = false; }
 	}
 
 	// An orthographic camera looking along z.
@@ -87,11 +91,12 @@ namespace UnityEngine
 
 	// Parameters are kept as set. A layer's state changes only through the transitions that the
 	// scene gives: a trigger leads the layer to a named state, for a time or until another trigger.
-	// Without transitions a layer stays in its entry state.
+	// Without transitions a layer stays in its entry state. A state may rest its object at a place.
 	public class Animator : Behaviour
 	{
 		const string Entry = "Entry";
 		readonly List<Tuple<string, int, string, float>> transitions = new List<Tuple<string, int, string, float>>();
+		readonly Dictionary<string, Vector3> places = new Dictionary<string, Vector3>();
 		Dictionary<string, float> floats = new Dictionary<string, float>();
 		Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		HashSet<string> triggers = new HashSet<string>();
@@ -103,11 +108,20 @@ namespace UnityEngine
 			return this;
 		}
 
+		public Animator AddPlace(string state, Vector3 localPosition) {
+			places[state] = localPosition;
+			return this;
+		}
+
 		public void SetTrigger(string name) { triggers.Add(name); }
 		public void ResetTrigger(string name) { triggers.Remove(name); }
 		public void SetFloat(string name, float value) { floats[name] = value; }
 		public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0; }
 		public void SetBool(string name, bool value) { bools[name] = value; }
+
+		// An object whose animator has a state named Visible is seen only in that state, as its
+		// animation shows and hides it.
+		internal bool hides { get { return transitions.Any(t => t.Item3 == "Visible") && !GetCurrentAnimatorStateInfo(0).IsName("Visible"); } }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) {
 			Tuple<string, float> state;
@@ -120,6 +134,8 @@ namespace UnityEngine
 			foreach (var t in transitions.Where(t => triggers.Contains(t.Item1)).ToList()) {
 				triggers.Remove(t.Item1);
 				layers[t.Item2] = Tuple.Create(t.Item3, t.Item4 > 0 ? Time.time + t.Item4 : 0);
+				Vector3 place;
+				if (places.TryGetValue(t.Item3, out place)) transform.localPosition = place;
 			}
 		}
 

@@ -71,6 +71,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
+		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
 		// Looks at the object itself first, then its active children.
 		public T GetComponentInChildren<T>() {

@@ -46,10 +46,10 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		// Hits the active object whose box covers the ray's point, the one nearest the camera first.
+		// Hits the object in sight whose box covers the ray's point, the one nearest the camera first.
 		public static bool Raycast(Ray ray, out RaycastHit hit) {
 			BoxCollider best = null;
-			foreach (BoxCollider box in Engine.All<BoxCollider>()) {
+			foreach (BoxCollider box in Engine.All<BoxCollider>().Where(b => Engine.Seen(b.gameObject))) {
 				Vector3 p = box.transform.position;
 				bool covers = Math.Abs(ray.origin.x - p.x) <= box.size.x / 2 && Math.Abs(ray.origin.y - p.y) <= box.size.y / 2;
 				if (covers && (best == null || p.z < best.transform.position.z)) best = box;
