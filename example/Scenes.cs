@@ -232,7 +232,8 @@ public static class Scenes
 		ManagerOnGui gui = managerObject.AddComponent<ManagerOnGui>();
 		ManagerBottomBar bar = managerObject.AddComponent<ManagerBottomBar>();
 		ManagerAudio audio = managerObject.AddComponent<ManagerAudio>();
-		audio.clips = "box clip1 metalbox clip3 jump coin clip6 music_menu music_battle losecoins menuselect gameover".Split(' ').Select(n => new AudioClip { name = n }).ToArray();
+		// The effects last a second, the game-over tune five.
+		audio.clips = "box clip1 metalbox clip3 jump coin clip6 music_menu music_battle losecoins menuselect gameover".Split(' ').Select(n => new AudioClip { name = n, length = n == "gameover" ? 5 : 1 }).ToArray();
 		// Each source with a blank clip of its own name. The music, and the speed, shield and ice sounds
 		// that the scripts stop one by one, loop.
 		foreach (FieldInfo field in typeof(ManagerAudio).GetFields().Where(f => f.FieldType == typeof(AudioSource))) {

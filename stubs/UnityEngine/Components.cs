@@ -8,7 +8,11 @@ namespace UnityEngine
 {
 	public class Sprite : Object { }
 	public class Texture : Object { }
-	public class AudioClip : Object { }
+	// A blank clip, as long as the host says.
+	public class AudioClip : Object
+	{
+		public float length = 1;
+	}
 
 	public class Material
 	{
@@ -47,7 +51,7 @@ namespace UnityEngine
 		public Rect rect;
 	}
 
-	// A blank clip lasts a second, unless its source loops it.
+	// A clip plays for its length, unless its source loops it.
 	public class AudioSource : Behaviour
 	{
 		bool playing;
@@ -55,7 +59,7 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1;
 		public bool loop;
-		public bool isPlaying { get { return playing && (loop || Time.time < started + 1); } }
+		public bool isPlaying { get { return playing && clip != null && (loop || Time.time < started + clip.length); } }
 		public void Play() { playing = true; started = Time.time; }
 		public void Stop() { playing = false; }
 	}
