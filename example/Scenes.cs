@@ -320,6 +320,7 @@ public static class Scenes
 		Engine.AddPrefab("PrefabItems/Stain", stain);
 		GameObject ice = Make("Ice 1");
 		ice.tag = "stain";
+		ice.AddComponent<AutoDestroy>();
 		Art(ice, "ice");
 		Engine.AddPrefab("PrefabItems/Ice 1", ice);
 		GameObject tutorial = Make("Tutorial");

@@ -61,6 +61,9 @@ public class Rules
 		Assert.Equal(0, Change(() => planet.angle, 5.8f));
 		Assert.Equal(-4, Change(() => Play.Two.health, 0.4f));
 		Assert.True(Change(() => planet.angle, 0.2f) < 0);
+		Play.Meet("PrefabsObstacle/BigBox", Right - 0.5f, 0.4f).transform.parent = planet;
+		Engine.Wait(0.2f);
+		Assert.True(Play.Find("Player2").transform.position.y > 0.6f);
 	}
 
 	[Fact]
