@@ -110,6 +110,10 @@ public class Jobs
 	public void VsPlay()
 	{
 		Play.Scene("Game");
+		Play.Battle();
+		Engine.Click("Pause");
+		Engine.Click("home_button");
+		Engine.Click("back");
 		Global.player1Wins = 2;
 		Engine.Click("vsmode");
 		Engine.Click("2Pselector1");
@@ -119,6 +123,8 @@ public class Jobs
 		Engine.Click("ButtonPlay");
 		Assert.Equal("STATE_PLAYING", Global.state);
 		Assert.Equal(0, Global.player1Wins);
+		Assert.Equal(8, Play.One.health);
+		Assert.Equal(8, Play.Two.health);
 	}
 
 	[Fact]

@@ -176,7 +176,10 @@ public class Rules
 		Assert.Equal(2, Play.One.coins);
 		Assert.Equal(18, Play.One.health);
 		Play.Meet("PrefabsObstacle/Health", Left, 0.25f);
-		Assert.Equal(19, Play.One.health);
+		Assert.Equal(18, Play.One.health);
+		Play.One.health = 17;
+		Play.Meet("PrefabsObstacle/Health", Left, 0.25f);
+		Assert.Equal(18, Play.One.health);
 		Play.Meet("PrefabsObstacle/ItemBox", Left, 0.25f);
 		Assert.Equal(0, Play.Count("ItemBox(Clone)"));
 	}
@@ -433,9 +436,13 @@ public class Rules
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal("back", Play.Art("Pause"));
 		Assert.False(Engine.quit);
+		Engine.Key("escape");
+		Assert.True(Engine.quit);
+		Assert.Equal(1, Play.Count("MenuGame(Clone)"));
+		Engine.quit = false;
 		Engine.Click("home_button");
 		Engine.Key("escape");
-		Assert.True(Play.Logged("Application.Quit"));
+		Assert.True(Engine.quit);
 	}
 
 	[Fact]

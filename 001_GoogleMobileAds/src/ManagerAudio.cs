@@ -27,7 +27,7 @@ public class ManagerAudio : MonoBehaviour
 
 	/// <summary>
 	/// The first instance becomes the shared one. A duplicate from a reloaded scene destroys its
-	/// own object, yet the lines below still run on it for this frame.
+	/// own object and does nothing more.
 	/// </summary>
 	void Awake ()
 	{
@@ -38,10 +38,12 @@ public class ManagerAudio : MonoBehaviour
 			instance = this;
 		
 		//If instance already exists and it's not this:
-		else if (instance != this)
+		else if (instance != this) {
 			
 			//Destroy this, this enforces our singleton pattern so there can only be one instance of ManagerAudio.
 			Destroy (gameObject);    
+			return;
+		}
 
 		//Sets this to not be destroyed when reloading scene
 		DontDestroyOnLoad(gameObject);

@@ -211,7 +211,7 @@ public class ManagerBottomBar : MonoBehaviour {
         // including the pause menu.
         if(Application.platform == RuntimePlatform.Android) {
 	        if(Input.GetKeyDown(KeyCode.Escape)) {
-		        if(Global.state.Equals("STATE_PLAYING")) {
+		        if(Global.state.Equals("STATE_PLAYING") && Time.timeScale != 0) {
 		        	Time.timeScale = 0;
 					Instantiate(Resources.Load("PrefabItems/MenuGame"), new Vector3(0, -1, -1), Quaternion.identity);
 					buttonPause.transform.GetComponent<SpriteRenderer>().sprite  = Resources.Load<Sprite>("Images/back");

@@ -189,6 +189,9 @@ public class Player1Controller : MonoBehaviour {
 	}
 	public void IncrementLife(){
 		health += 1;
+		if(health > maxHealth){
+			health = maxHealth;
+		}
 		healthBarSlider.value += 1 * healthSlice;
 	}
 	
@@ -212,7 +215,7 @@ public class Player1Controller : MonoBehaviour {
 	
 	/// <summary>
 	/// Resets the player for a new round: it swaps in the chosen character model and sets maxHealth
-	/// from the enemy number in single-player mode.
+	/// from the enemy number in single-player mode, or to 8 in two-player mode.
 	/// </summary>
 	public void Begins(){
 		//CHARACTER ANIMATIONS
@@ -284,6 +287,8 @@ public class Player1Controller : MonoBehaviour {
 					maxHealth = 18;
 					break;
 			}
+		} else {
+			maxHealth = 8;
 		}
 		coins = 0;
 		shield = 0;

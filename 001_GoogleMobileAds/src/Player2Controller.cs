@@ -336,6 +336,8 @@ public class Player2Controller : MonoBehaviour {
         // maxHealth.
         if (Global.gameMode.Equals("ONE_PLAYER_MODE")) {
             maxHealth = 18;
+        } else {
+            maxHealth = 8;
         }
 
         coins = 0;
