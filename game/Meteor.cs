@@ -10,7 +10,7 @@ public class Meteor : MonoBehaviour
 	GameObject player;       
 	float startTime;
 	float duration = 60;
-	float zero;
+	float side;
 	ParticleSystem psystem;
 	float scaleBeginX;
 	float scaleBeginY;
@@ -28,7 +28,7 @@ public class Meteor : MonoBehaviour
 		// fails.
 		if (transform.position.x < 0) {
 			player = GameObject.Find ("Player2");
-			zero = 1;
+			side = 1;
 			scaleBeginX = 10;
 			scaleBeginY = 10;
 			scaleEndX = 1;
@@ -37,7 +37,7 @@ public class Meteor : MonoBehaviour
 			SetMeteorSprite("A",UnityEngine.Random.Range(1,8));
 		} else if (transform.position.x > 0) {
 			player = GameObject.Find ("Player1");
-			zero = -1;
+			side = -1;
 			scaleBeginX = 1;
 			scaleBeginY = 1;
 			scaleEndX = 10;
@@ -52,12 +52,12 @@ public class Meteor : MonoBehaviour
 	{
 		// The lerp factor grows with time and is applied to the current position each frame, so
 		// the meteor eases in and speeds up toward the target one unit beside the player.
-		transform.position = Vector3.Lerp(transform.position,new Vector3(player.transform.position.x + (zero*1) ,0,-1),(Time.time - startTime)/duration);
+		transform.position = Vector3.Lerp(transform.position,new Vector3(player.transform.position.x + side ,0,-1),(Time.time - startTime)/duration);
 		if(transform.position.x<0){
 			// Negative x scale flips the sprite for meteors moving right.
-			transform.localScale = Vector3.Lerp(transform.localScale,new Vector3(zero * scaleBeginX,scaleBeginY,-1),(Time.time - startTime)/duration);
+			transform.localScale = Vector3.Lerp(transform.localScale,new Vector3(side * scaleBeginX,scaleBeginY,-1),(Time.time - startTime)/duration);
 		}else{
-			transform.localScale = Vector3.Lerp(transform.localScale,new Vector3(zero * scaleEndX,scaleEndY,-1),(Time.time - startTime)/duration);
+			transform.localScale = Vector3.Lerp(transform.localScale,new Vector3(side * scaleEndX,scaleEndY,-1),(Time.time - startTime)/duration);
 		}
 		psystem.startSize = transform.localScale.x / 0.7f;
 		//is colliding with the character?, if it is, destroy it.
