@@ -135,7 +135,7 @@ public class Constants {
 	public const int MUSIC_GAME = 8;
 
 	/// <summary>
-	/// Coins awarded per weapon pickup, from 20 for a stain up to 100 for a missile.
+	/// Coins at which each weapon is armed, from 20 for a stain up to 100 for a missile.
 	/// </summary>
 	public const int COINS_GOT_STAIN = 20;
 	public const int COINS_GOT_ICE = 40;

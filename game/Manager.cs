@@ -55,7 +55,7 @@ public class Manager : MonoBehaviour
 
 
 
-		gameService = (GameServicesScript)this.gameObject.GetComponent (typeof(GameServicesScript));
+		gameService = this.gameObject.GetComponent<GameServicesScript> ();
 		gameService.login ();
 	}
 
@@ -72,14 +72,14 @@ public class Manager : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if (Global.state.Equals ("STATE_PLAYING")) {
+		if (Global.state.Equals (Constants.STATE_PLAYING)) {
 			if (player1.health <= 0 || player2.health <= 0) {
 				setGameOver ();
 			}
 		}
 		// localState 0 means normal play; 1 or 2 means the round ended with player 1 or player 2
 		// winning, and the end-of-round sequence runs instead of input handling.
-		if (localState == 0) {
+		if (localState == Constants.PLAYERS_FIGHTING) {
 			manageControls ();
 			CheckCoins ();
 		} else {
@@ -97,7 +97,7 @@ public class Manager : MonoBehaviour
 				barrel2.removeAll ();
 				animItem1.SetTrigger ("Out");
 				animItem2.SetTrigger ("Out");
-				if (localState == 1) {
+				if (localState == Constants.PLAYER_1_WON) {
 					GameObject.Find ("PortraitPlayer1").GetComponent<Animator> ().SetTrigger ("Player1Win");
 					GameObject.Find ("Player1Wins").GetComponent<Animator> ().SetTrigger ("Visible");
 					GameObject.Find ("PortraitPlayer1").GetComponent<Animator> ().ResetTrigger ("Player1WinHide");
@@ -118,7 +118,7 @@ public class Manager : MonoBehaviour
 			// Once player 1 passes y 6 both players are snapped to 6.99 and localState returns to
 			// 0, which ends the lift and lets CheckCoins and input run again.
 			if(Player1.transform.position.y > 6.0f){
-				localState = 0;
+				localState = Constants.PLAYERS_FIGHTING;
 				Player1.transform.position = new Vector3 (Player1.transform.position.x,6.99f,-3);
 				Player2.transform.position = new Vector3 (Player2.transform.position.x,6.99f,-3);
 			}
@@ -134,31 +134,31 @@ public class Manager : MonoBehaviour
 		//*****************
 		//***PLAYER 1******
 		//*****************
-		if (player1.coins < 20.0f) {
+		if (player1.coins < Constants.COINS_GOT_STAIN) {
 			// 200 is the "nothing armed" value that playerItemSelected ignores; nextItemCoins
 			// holds the threshold still to reach, 0 once the top tier is armed.
-			player1.objectRival = 200;
+			player1.objectRival = Constants.PLAYER_NO_WEAPON;
 			renderSpriteItem1.sprite = null;
 			renderNextItem1.sprite = Resources.Load<Sprite> ("Images/pintura");
-			player1.nextItemCoins = 20.0f;
-		} else if (player1.coins >= 20.0f && player1.coins < 40.0f) {
-			player1.objectRival = 102;
+			player1.nextItemCoins = Constants.COINS_GOT_STAIN;
+		} else if (player1.coins >= Constants.COINS_GOT_STAIN && player1.coins < Constants.COINS_GOT_ICE) {
+			player1.objectRival = Constants.PLAYER_WEAPON_STAIN;
 			renderSpriteItem1.sprite = Resources.Load<Sprite> ("Images/pintura");
 			renderNextItem1.sprite = Resources.Load<Sprite> ("Images/ice_icon");
-			player1.nextItemCoins = 40.0f;
+			player1.nextItemCoins = Constants.COINS_GOT_ICE;
 
-		} else if (player1.coins >= 40.0f && player1.coins < 60.0f) {
-			player1.objectRival = 104;
+		} else if (player1.coins >= Constants.COINS_GOT_ICE && player1.coins < Constants.COINS_GOT_QUAKE) {
+			player1.objectRival = Constants.PLAYER_WEAPON_ICE;
 			renderSpriteItem1.sprite = Resources.Load<Sprite> ("Images/ice_icon");
 			renderNextItem1.sprite = Resources.Load<Sprite> ("Images/terremoto");
-			player1.nextItemCoins = 60.0f;
-		} else if (player1.coins >= 60.0f && player1.coins < 100.0f) {
-			player1.objectRival = 103;
+			player1.nextItemCoins = Constants.COINS_GOT_QUAKE;
+		} else if (player1.coins >= Constants.COINS_GOT_QUAKE && player1.coins < Constants.COINS_GOT_MISSILE) {
+			player1.objectRival = Constants.PLAYER_WEAPON_EARTHQUAKE;
 			renderSpriteItem1.sprite = Resources.Load<Sprite> ("Images/terremoto");
 			renderNextItem1.sprite = Resources.Load<Sprite> ("Images/cohete");
-			player1.nextItemCoins = 100.0f;
-		} else if (player1.coins >= 100.0f) {
-			player1.objectRival = 101;
+			player1.nextItemCoins = Constants.COINS_GOT_MISSILE;
+		} else if (player1.coins >= Constants.COINS_GOT_MISSILE) {
+			player1.objectRival = Constants.PLAYER_WEAPON_MISSILE;
 			renderSpriteItem1.sprite = Resources.Load<Sprite> ("Images/cohete");
 			renderNextItem1.sprite = null;
 
@@ -167,29 +167,29 @@ public class Manager : MonoBehaviour
 		//*****************
 		//***PLAYER 2******
 		//*****************
-		if (player2.coins < 20.0f) {
-			player2.objectRival = 200;
+		if (player2.coins < Constants.COINS_GOT_STAIN) {
+			player2.objectRival = Constants.PLAYER_NO_WEAPON;
 			renderSpriteItem2.sprite = null;
 			renderNextItem2.sprite = Resources.Load<Sprite> ("Images/pintura");
-			player2.nextItemCoins = 20.0f;
-		} else if (player2.coins >= 20.0f && player2.coins < 40.0f) {
-			player2.objectRival = 102;
+			player2.nextItemCoins = Constants.COINS_GOT_STAIN;
+		} else if (player2.coins >= Constants.COINS_GOT_STAIN && player2.coins < Constants.COINS_GOT_ICE) {
+			player2.objectRival = Constants.PLAYER_WEAPON_STAIN;
 			renderSpriteItem2.sprite = Resources.Load<Sprite> ("Images/pintura");
 			renderNextItem2.sprite = Resources.Load<Sprite> ("Images/ice_icon");
-			player2.nextItemCoins = 40.0f;
+			player2.nextItemCoins = Constants.COINS_GOT_ICE;
 			
-		} else if (player2.coins >= 40.0f && player2.coins < 60.0f) {
-			player2.objectRival = 104;
+		} else if (player2.coins >= Constants.COINS_GOT_ICE && player2.coins < Constants.COINS_GOT_QUAKE) {
+			player2.objectRival = Constants.PLAYER_WEAPON_ICE;
 			renderSpriteItem2.sprite = Resources.Load<Sprite> ("Images/ice_icon");
 			renderNextItem2.sprite = Resources.Load<Sprite> ("Images/terremoto");
-			player2.nextItemCoins = 60.0f;
-		} else if (player2.coins >= 60.0f && player2.coins < 100.0f) {
-			player2.objectRival = 103;
+			player2.nextItemCoins = Constants.COINS_GOT_QUAKE;
+		} else if (player2.coins >= Constants.COINS_GOT_QUAKE && player2.coins < Constants.COINS_GOT_MISSILE) {
+			player2.objectRival = Constants.PLAYER_WEAPON_EARTHQUAKE;
 			renderSpriteItem2.sprite = Resources.Load<Sprite> ("Images/terremoto");
 			renderNextItem2.sprite = Resources.Load<Sprite> ("Images/cohete");
-			player2.nextItemCoins = 100.0f;
-		} else if (player2.coins >= 100.0f) {
-			player2.objectRival = 101;
+			player2.nextItemCoins = Constants.COINS_GOT_MISSILE;
+		} else if (player2.coins >= Constants.COINS_GOT_MISSILE) {
+			player2.objectRival = Constants.PLAYER_WEAPON_MISSILE;
 			renderSpriteItem2.sprite = Resources.Load<Sprite> ("Images/cohete");
 			renderNextItem2.sprite = null;
 			player2.nextItemCoins = 0.0f;
@@ -201,7 +201,7 @@ public class Manager : MonoBehaviour
 	{
 		// A timeScale of 0 means the game is paused, so taps and keys are ignored until it
 		// resumes.
-		if (Global.state.Equals ("STATE_PLAYING")&&Time.timeScale>0.0F) {
+		if (Global.state.Equals (Constants.STATE_PLAYING)&&Time.timeScale>0.0F) {
 			//Check every touch that is touching the device screen
 
 			foreach (Touch touch in Input.touches) {
@@ -226,12 +226,12 @@ public class Manager : MonoBehaviour
 						// Player 2 controls respond only in two-player mode; in one-player mode
 						// player 2 is not driven from here.
 						case "Barrel2":
-							if (Global.gameMode.Equals ("TWO_PLAYER_MODE")) {
+							if (Global.gameMode.Equals (Constants.TWO_PLAYER_MODE)) {
 								playerJump (2);
 							}
 							break;
 						case "item2":
-							if (Global.gameMode.Equals ("TWO_PLAYER_MODE")) {
+							if (Global.gameMode.Equals (Constants.TWO_PLAYER_MODE)) {
 								playerItemSelected (2);
 							}
 							break;
@@ -244,19 +244,19 @@ public class Manager : MonoBehaviour
 
 			// These keyboard keys mirror the touch controls (q/w for player 1, o/p for player 2)
 			// for testing without a touch screen.
-			if (Input.GetKeyDown ("q")) {
+			if (Input.GetKeyDown (Constants.DEFAULT_P1_KEY_JUMP)) {
 				// execute the barrel anim
 				playerJump (1);
 			}
-			if (Input.GetKeyDown ("w")) {
+			if (Input.GetKeyDown (Constants.DEFAULT_P1_KEY_SHOT)) {
 				// execute the set active own the object based in coins
 				playerItemSelected (1);
 			}
-			if (Input.GetKeyDown ("o") && Global.gameMode.Equals ("TWO_PLAYER_MODE")) {
+			if (Input.GetKeyDown (Constants.DEFAULT_P2_KEY_JUMP) && Global.gameMode.Equals (Constants.TWO_PLAYER_MODE)) {
 				// execute the barrel anim
 				playerJump (2);
 			}
-			if (Input.GetKeyDown ("p") && Global.gameMode.Equals ("TWO_PLAYER_MODE")) {
+			if (Input.GetKeyDown (Constants.DEFAULT_P2_KEY_SHOT) && Global.gameMode.Equals (Constants.TWO_PLAYER_MODE)) {
 				// execute the set active own the object based in coins
 				playerItemSelected (2);
 			}
@@ -300,23 +300,23 @@ public class Manager : MonoBehaviour
 		if (whatPlayer == 1) {
 			// Only the four item codes 101 to 104 fire; 200 or any other value makes the tap do
 			// nothing.
-			if (player1.objectRival == 101 
-				|| player1.objectRival == 102 
-				|| player1.objectRival == 103 
-				|| player1.objectRival == 104) {
+			if (player1.objectRival == Constants.PLAYER_WEAPON_MISSILE 
+				|| player1.objectRival == Constants.PLAYER_WEAPON_STAIN 
+				|| player1.objectRival == Constants.PLAYER_WEAPON_EARTHQUAKE 
+				|| player1.objectRival == Constants.PLAYER_WEAPON_ICE) {
 				renderItem1.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Images/player_item2");
-				this.Invoke ("ResetShootButtonP1",0.1f);
+				this.Invoke ("ResetShootButtonP1",Constants.ITEM_CHANGE_TIME);
 				switch (player1.objectRival) {
-				case 101: 
+				case Constants.PLAYER_WEAPON_MISSILE: 
 					useItemMissileP1 ();
 					break;
-				case 102: 
+				case Constants.PLAYER_WEAPON_STAIN: 
 					useItemStain (1);
 					break;
-				case 103: 
+				case Constants.PLAYER_WEAPON_EARTHQUAKE: 
 					useItemEarthQuake (1);
 					break;
-				case 104: 
+				case Constants.PLAYER_WEAPON_ICE: 
 					useItemIce (1);
 					break;
 				}
@@ -326,47 +326,47 @@ public class Manager : MonoBehaviour
 				player1.coins = 0.0f;
 				player1.nextItemCoins = 0.0f;
 				
-				if (player1.objectRival.Equals (103) || player1.objectRival.Equals (104) || player1.objectRival.Equals (101)) {
+				if (player1.objectRival.Equals (Constants.PLAYER_WEAPON_EARTHQUAKE) || player1.objectRival.Equals (Constants.PLAYER_WEAPON_ICE) || player1.objectRival.Equals (Constants.PLAYER_WEAPON_MISSILE)) {
 					player1.coins = 19.0f;
-					player1.nextItemCoins = 20.0f;
+					player1.nextItemCoins = Constants.COINS_GOT_STAIN;
 				}
 				
 				// Must run before objectRival is reset to 200, since it counts uses per item code.
 				checkItemsAchivements(player1.objectRival);
-				player1.objectRival = 200;
+				player1.objectRival = Constants.PLAYER_NO_WEAPON;
 			}
 		} else {
-			if (player2.objectRival == 101 
-				|| player2.objectRival == 102 
-				|| player2.objectRival == 103 
-				|| player2.objectRival == 104) {
+			if (player2.objectRival == Constants.PLAYER_WEAPON_MISSILE 
+				|| player2.objectRival == Constants.PLAYER_WEAPON_STAIN 
+				|| player2.objectRival == Constants.PLAYER_WEAPON_EARTHQUAKE 
+				|| player2.objectRival == Constants.PLAYER_WEAPON_ICE) {
 				// Player 2 only reaches here in two-player mode or through calls from outside this
 				// class.
 				renderItem2.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Images/player_item2");
-				this.Invoke ("ResetShootButtonP2",0.1f);
+				this.Invoke ("ResetShootButtonP2",Constants.ITEM_CHANGE_TIME);
 				switch (player2.objectRival) {
-				case 101: 
+				case Constants.PLAYER_WEAPON_MISSILE: 
 					useItemMissileP2 ();
 					break;
-				case 102: 
+				case Constants.PLAYER_WEAPON_STAIN: 
 					useItemStain (2);
 					break;
-				case 103: 
+				case Constants.PLAYER_WEAPON_EARTHQUAKE: 
 					useItemEarthQuake (2);
 					break;
-				case 104: 
+				case Constants.PLAYER_WEAPON_ICE: 
 					useItemIce (2);
 					break;
 				}
 				player2.coins = 0.0f;
 				player2.nextItemCoins = 0.0f;
 				
-				if (player2.objectRival.Equals (103) || player2.objectRival.Equals (104) || player2.objectRival.Equals (101)) {
+				if (player2.objectRival.Equals (Constants.PLAYER_WEAPON_EARTHQUAKE) || player2.objectRival.Equals (Constants.PLAYER_WEAPON_ICE) || player2.objectRival.Equals (Constants.PLAYER_WEAPON_MISSILE)) {
 					player2.coins = 19.0f;
-					player2.nextItemCoins = 20.0f;
+					player2.nextItemCoins = Constants.COINS_GOT_STAIN;
 				}
 				
-				player2.objectRival = 200;
+				player2.objectRival = Constants.PLAYER_NO_WEAPON;
 			}
 		}
 	}
@@ -396,20 +396,20 @@ public class Manager : MonoBehaviour
 	{
 		ManagerAudio.instance.StopIceSoundPlayerOne();
 		barrel1.MovePlanet ();
-		player1.subtractLife(4);	
+		player1.subtractLife(Constants.DAMAGE_ICE);	
 	}
 	//This method "erase" the Ice item in order to allow the player bounce just like always time
 	private void PlanetNormalSpeed2 ()
 	{
 		ManagerAudio.instance.StopIceSoundPlayerTwo();
 		barrel2.MovePlanet ();
-		player2.subtractLife(4);	
+		player2.subtractLife(Constants.DAMAGE_ICE);	
 	}
 	//This method is an effect item in order to affect player hit points
 	private void useItemMissileP1 ()
 	{
 		// Outside STATE_PLAYING no meteor spawns, but the caller still takes the coins.
-		if (Global.state.Equals ("STATE_PLAYING")) {
+		if (Global.state.Equals (Constants.STATE_PLAYING)) {
 		
 			GameObject meteorito = (GameObject)Instantiate (Resources.Load ("PrefabItems/Meteorito"), new Vector3 (-4.6F, 4.0F, -1.0F), Quaternion.identity);
 			// The spawn point and the 65 degree tilt are matched to the left-side prefab; the
@@ -420,7 +420,7 @@ public class Manager : MonoBehaviour
 
 	private void useItemMissileP2 ()
 	{
-		if (Global.state.Equals ("STATE_PLAYING")) {
+		if (Global.state.Equals (Constants.STATE_PLAYING)) {
 		
 			GameObject meteorito = (GameObject)Instantiate (Resources.Load ("PrefabItems/MeteoritoLeft"), new Vector3 (4.6F, 4.0F, -1.0F), Quaternion.identity);
 			meteorito.transform.Rotate (0.0f, 0.0f, 295.0f, Space.Self);
@@ -436,13 +436,13 @@ public class Manager : MonoBehaviour
 			// later it costs them 5 health.
 			player2.ReleaseCoins ((int)player2.coins);
 			barrel2.GetComponent<Animator> ().SetTrigger ("Earthquake");
-			StartCoroutine (DamagePlayer (3.0f, 2, 5));
+			StartCoroutine (DamagePlayer (3.0f, 2, Constants.DAMAGE_EARTHQUAKE));
 		} else {
 			ManagerAudio.instance.PlayEarthquakeSoundPlayerTwo();
 			player1.ReleaseCoins ((int)player1.coins);
 			barrel1.GetComponent<Animator> ().SetTrigger ("Earthquake");
 
-			StartCoroutine (DamagePlayer (3.0f, 1, 5));
+			StartCoroutine (DamagePlayer (3.0f, 1, Constants.DAMAGE_EARTHQUAKE));
 		}
 	}
 	//This method enable the Stain item to affect the rival
@@ -452,10 +452,10 @@ public class Manager : MonoBehaviour
 			GameObject Stain = (GameObject)Instantiate (Resources.Load ("PrefabItems/Stain"), new Vector3 (3.5F, 0.0F, -1.0F), Quaternion.identity);
 			Stain.transform.localScale = new Vector3(-1,1,1);
 			// Paint costs the rival 3 health after a 1 s delay.
-			StartCoroutine (DamagePlayer (1.0f, 2, 3));
+			StartCoroutine (DamagePlayer (1.0f, 2, Constants.DAMAGE_STAIN));
 		} else {
 			Instantiate (Resources.Load ("PrefabItems/Stain"), new Vector3 (-3.5F, 0.0F, -1.0F), Quaternion.identity);
-			StartCoroutine (DamagePlayer (1.0f, 1, 3));
+			StartCoroutine (DamagePlayer (1.0f, 1, Constants.DAMAGE_STAIN));
 		}
 	}
 
@@ -483,30 +483,30 @@ public class Manager : MonoBehaviour
 		FlurryManager.sendFlurryevent ("Pantalla_Resultados");
 		// The state changes before anything else, so Update's health check fires setGameOver only
 		// once per round.
-		Global.state = "STATE_GAME_OVER";
+		Global.state = Constants.STATE_GAME_OVER;
 		ManagerAudio.instance.StopAllSounds ();
-		ManagerAudio.instance.PlayEffectPlayerOne (11);
-		ManagerAudio.instance.PlayMusic (7);
+		ManagerAudio.instance.PlayEffectPlayerOne (Constants.AUDIO_GOVEREFFECT_POSITION);
+		ManagerAudio.instance.PlayMusic (Constants.MUSIC_MENU);
 		this.Invoke ("showInter",2.0f);
 		barrel1.removeAll ();
 		barrel2.removeAll ();
 		// Player 1 is checked first, so if both reach 0 on the same frame, player 2 is given the
 		// win.
 		if (player1.health <= 0) {
-			localState = 2;
+			localState = Constants.PLAYER_2_WON;
 			Global.player2Wins++;
 
 		} else if (player2.health <= 0) {
-			localState = 1;
+			localState = Constants.PLAYER_1_WON;
 			Global.player1Wins++;
 			// In one-player mode a win raises the saved level only when the beaten enemy index is
 			// at least the current level. For example, beating enemy 3 at level 3 unlocks the
 			// level 3 achievement and saves level 4, while replaying enemy 2 changes nothing.
-			int currentLevel = UnityEngine.PlayerPrefs.GetInt ("PREF_CURRENT_LEVEL", 1);
-			if (Global.gameMode.Equals ("ONE_PLAYER_MODE")) {
+			int currentLevel = UnityEngine.PlayerPrefs.GetInt (Constants.PREF_CURRENT_LEVEL, 1);
+			if (Global.gameMode.Equals (Constants.ONE_PLAYER_MODE)) {
 				if(Global.enemy >= currentLevel){
 					chechAchievements(currentLevel);
-					UnityEngine.PlayerPrefs.SetInt ("PREF_CURRENT_LEVEL", currentLevel +1);
+					UnityEngine.PlayerPrefs.SetInt (Constants.PREF_CURRENT_LEVEL, currentLevel +1);
 				}
 			}
 		}
@@ -565,16 +565,16 @@ public class Manager : MonoBehaviour
 	private void checkItemsAchivements(int item){
 		string idAchive= string.Empty;
 		switch (item) {
-		case 102:
+		case Constants.PLAYER_WEAPON_STAIN:
 			idAchive = "YOUR_ACHIEVEMENT_ID_PAINT";
 			break;
-		case 104:
+		case Constants.PLAYER_WEAPON_ICE:
 			idAchive = "YOUR_ACHIEVEMENT_ID_ICE";
 			break;
-		case 103:
+		case Constants.PLAYER_WEAPON_EARTHQUAKE:
 			idAchive = "YOUR_ACHIEVEMENT_ID_EARTHQUAKE";
 			break;
-		case 101:
+		case Constants.PLAYER_WEAPON_MISSILE:
 			idAchive = "YOUR_ACHIEVEMENT_ID_MISSILE";
 			break;
 			

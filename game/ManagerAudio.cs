@@ -57,8 +57,8 @@ public class ManagerAudio : MonoBehaviour
 	/// </summary>
 	public void CheckSoundStatus ()
 	{
-		musicSatus = PlayerPrefs.GetString ("PREF_MUSIC", "ON") == "ON";
-		soundSatus = PlayerPrefs.GetString ("PREF_SOUND", "ON") == "ON";
+		musicSatus = PlayerPrefs.GetString (Constants.PREF_MUSIC, "ON") == "ON";
+		soundSatus = PlayerPrefs.GetString (Constants.PREF_SOUND, "ON") == "ON";
 
 		if (!musicSatus) {
 			StopMusic();
@@ -66,7 +66,7 @@ public class ManagerAudio : MonoBehaviour
 		}else{
 		
 			if (!musicGame.isPlaying) {
-				PlayMusic(7);
+				PlayMusic(Constants.MUSIC_MENU);
 			}
 			renderMusic.sprite = Resources.Load<Sprite> ("Images/musica_on");
 
@@ -87,7 +87,7 @@ public class ManagerAudio : MonoBehaviour
 			effectsP1.clip = clips [effect];
 			// Clip 4 plays a little quieter, on both players' channels; every other clip plays at
 			// full volume.
-			if (effect == 4) {
+			if (effect == Constants.AUDIO_JUMP_POSITION) {
 				effectsP1.volume = 0.8f;
 			} else {
 				effectsP1.volume = 1.0f;
@@ -100,7 +100,7 @@ public class ManagerAudio : MonoBehaviour
 	{
 		if(soundSatus){
 			effectsP2.clip = clips [effect];
-			if (effect == 4) {
+			if (effect == Constants.AUDIO_JUMP_POSITION) {
 				effectsP2.volume = 0.8f;
 			} else {
 				effectsP2.volume = 1.0f;

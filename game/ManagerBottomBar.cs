@@ -46,8 +46,8 @@ public class ManagerBottomBar : MonoBehaviour {
 		
 		// Missing preferences default to "ON", so a fresh install starts with sound and music
 		// enabled.
-		Global.soundState = PlayerPrefs.GetString("PREF_SOUND", "ON");
-		Global.musicState = PlayerPrefs.GetString("PREF_MUSIC", "ON");
+		Global.soundState = PlayerPrefs.GetString(Constants.PREF_SOUND, "ON");
+		Global.musicState = PlayerPrefs.GetString(Constants.PREF_MUSIC, "ON");
 		barrel1anim = GameObject.Find("Barrel1").GetComponent<Animator>();
 		barrel2anim = GameObject.Find("Barrel2").GetComponent<Animator>();
 		portrait1player = GameObject.Find("PortraitPlayer1");
@@ -71,15 +71,15 @@ public class ManagerBottomBar : MonoBehaviour {
 		
 		// Unlock shows only on the home screen while the stored level is below 6; with no stored
 		// level it counts as 1, so it shows.
-		buttonUnlock.SetActive(Global.state.Equals("STATE_HOME") && PlayerPrefs.GetInt("PREF_CURRENT_LEVEL", 1) < 6);
-		buttonShare.SetActive(Global.state.Equals("STATE_GAME_OVER"));
+		buttonUnlock.SetActive(Global.state.Equals(Constants.STATE_HOME) && PlayerPrefs.GetInt(Constants.PREF_CURRENT_LEVEL, 1) < 6);
+		buttonShare.SetActive(Global.state.Equals(Constants.STATE_GAME_OVER));
 		
-		buttonPause.SetActive(Global.state.Equals("STATE_PLAYING"));
-		buttonMusic.SetActive(!Global.state.Equals("STATE_PLAYING"));
-		buttonSound.SetActive(!Global.state.Equals("STATE_PLAYING"));
-		buttonJumpP1.SetActive(Global.state.Equals("STATE_PLAYING"));
+		buttonPause.SetActive(Global.state.Equals(Constants.STATE_PLAYING));
+		buttonMusic.SetActive(!Global.state.Equals(Constants.STATE_PLAYING));
+		buttonSound.SetActive(!Global.state.Equals(Constants.STATE_PLAYING));
+		buttonJumpP1.SetActive(Global.state.Equals(Constants.STATE_PLAYING));
 		// The second jump button needs both the playing state and two-player mode.
-		buttonJumpP2.SetActive(Global.state.Equals("STATE_PLAYING") && Global.gameMode.Equals("TWO_PLAYER_MODE"));
+		buttonJumpP2.SetActive(Global.state.Equals(Constants.STATE_PLAYING) && Global.gameMode.Equals(Constants.TWO_PLAYER_MODE));
 
         if (Input.GetMouseButtonDown(0)) {
             RaycastHit hit = new RaycastHit();
@@ -88,24 +88,24 @@ public class ManagerBottomBar : MonoBehaviour {
 	                case "Sound":
 	                	// The stored preference, not Global.soundState, decides the toggle
 	                	// direction, so both must stay in step.
-	                	if(PlayerPrefs.GetString("PREF_SOUND", "ON") == "ON") {
-	                		PlayerPrefs.SetString("PREF_SOUND", "OFF");
+	                	if(PlayerPrefs.GetString(Constants.PREF_SOUND, "ON") == "ON") {
+	                		PlayerPrefs.SetString(Constants.PREF_SOUND, "OFF");
 	                		renderSound.sprite = Resources.Load<Sprite>("Images/sonido_off");
 	                		Global.soundState = "OFF";
 	                	} else {
-	                		PlayerPrefs.SetString("PREF_SOUND", "ON");
+	                		PlayerPrefs.SetString(Constants.PREF_SOUND, "ON");
 	                		renderSound.sprite = Resources.Load<Sprite>("Images/sonido_on");
 	                		Global.soundState = "ON";
 	                	}
 						ManagerAudio.instance.CheckSoundStatus();
 	                	break;
 	                case "Music":
-		                if(PlayerPrefs.GetString("PREF_MUSIC", "ON") == "ON") {
-	                		PlayerPrefs.SetString("PREF_MUSIC", "OFF");
+		                if(PlayerPrefs.GetString(Constants.PREF_MUSIC, "ON") == "ON") {
+	                		PlayerPrefs.SetString(Constants.PREF_MUSIC, "OFF");
 	                		renderMusic.sprite = Resources.Load<Sprite>("Images/musica_off");
 	                		Global.musicState = "OFF";
 	                	} else {
-	                		PlayerPrefs.SetString("PREF_MUSIC", "ON");
+	                		PlayerPrefs.SetString(Constants.PREF_MUSIC, "ON");
 	                		renderMusic.sprite = Resources.Load<Sprite>("Images/musica_on");
 	                		Global.musicState = "ON";
 	                	}
@@ -132,7 +132,7 @@ public class ManagerBottomBar : MonoBehaviour {
 	                	}
                     	break;
                     case "ButtonMap":
-                    	Global.state = "STATE_HOME";
+                    	Global.state = Constants.STATE_HOME;
                     	Time.timeScale = 1;
                     	barrel1anim.SetTrigger("Out");
                     	barrel2anim.SetTrigger("Out");
@@ -148,9 +148,9 @@ public class ManagerBottomBar : MonoBehaviour {
                     	buttonMap.GetComponent<Animator>().SetTrigger("Invisible");
                     	buttonReplay.GetComponent<Animator>().SetTrigger("Invisible");
                     	
-                    	if(Global.gameMode.Equals("ONE_PLAYER_MODE")) {
+                    	if(Global.gameMode.Equals(Constants.ONE_PLAYER_MODE)) {
  							modeSelection.OnePlayerMode();                    		
-                    	} else if(Global.gameMode.Equals("TWO_PLAYER_MODE")) {
+                    	} else if(Global.gameMode.Equals(Constants.TWO_PLAYER_MODE)) {
                     		modeSelection.TwoPlayerMode();
                     	}
                     	break;
@@ -178,7 +178,7 @@ public class ManagerBottomBar : MonoBehaviour {
 						buttonPause.transform.localScale = new Vector3(0.8F, 0.8F, 1);
                     	break;
                     case "ButtonUnlock":
-                    	if(Global.state.Equals("STATE_HOME")) {
+                    	if(Global.state.Equals(Constants.STATE_HOME)) {
 							askForIncent(true);
                     	}
                     	break;
@@ -211,7 +211,7 @@ public class ManagerBottomBar : MonoBehaviour {
         // including the pause menu.
         if(Application.platform == RuntimePlatform.Android) {
 	        if(Input.GetKeyDown(KeyCode.Escape)) {
-		        if(Global.state.Equals("STATE_PLAYING") && Time.timeScale != 0) {
+		        if(Global.state.Equals(Constants.STATE_PLAYING) && Time.timeScale != 0) {
 		        	Time.timeScale = 0;
 					Instantiate(Resources.Load("PrefabItems/MenuGame"), new Vector3(0, -1, -1), Quaternion.identity);
 					buttonPause.transform.GetComponent<SpriteRenderer>().sprite  = Resources.Load<Sprite>("Images/back");
@@ -231,7 +231,7 @@ public class ManagerBottomBar : MonoBehaviour {
 	/// scene; closing always returns to STATE_HOME, whatever state came before.
 	/// </summary>
 	private void askForIncent(bool state) {
-		Global.state = state ? "STATE_INCENT" : "STATE_HOME";
+		Global.state = state ? Constants.STATE_INCENT : Constants.STATE_HOME;
 		canvas.GetComponent<Canvas>().sortingOrder = state ? 10 : 0;
 		dialog.GetComponent<Image>().enabled = state;
 		dialogBackground.GetComponent<Image>().enabled = state;
@@ -243,7 +243,7 @@ public class ManagerBottomBar : MonoBehaviour {
 	private void OnApplicationPause(bool pauseStatus) {
         // Pauses only when play is running and not already paused, so leaving and returning to the
         // app never stacks a second pause menu.
-        if (Time.timeScale != 0 && pauseStatus && Global.state.Equals("STATE_PLAYING")) {
+        if (Time.timeScale != 0 && pauseStatus && Global.state.Equals(Constants.STATE_PLAYING)) {
         	Time.timeScale = 0;
 			Instantiate(Resources.Load("PrefabItems/MenuGame"), new Vector3(0, -1, -1), Quaternion.identity);
 			buttonPause.transform.GetComponent<SpriteRenderer>().sprite  = Resources.Load<Sprite>("Images/back");

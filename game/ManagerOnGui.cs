@@ -28,7 +28,7 @@ public class ManagerOnGui : MonoBehaviour {
 	
 	void OnGUI () {
 		switch(Global.state) {
-			case "STATE_PLAYING": 
+			case Constants.STATE_PLAYING: 
 				// GUI rects measure y from the top while WorldToScreenPoint measures from the
 				// bottom, so y is flipped with Screen.height.
 				GUI.Label(new Rect(posCoins1.x, Screen.height - posCoins1.y, 50, 50), player1.coins + "  coins", style);
@@ -36,21 +36,21 @@ public class ManagerOnGui : MonoBehaviour {
 				// A zero item cost is reset to 20 while drawing, so the label never shows a cost
 				// of 0.
 				if(player1.nextItemCoins == 0) {
-					player1.nextItemCoins = 20;
+					player1.nextItemCoins = Constants.COINS_GOT_STAIN;
 				}
 				if(player2.nextItemCoins == 0) {
-					player2.nextItemCoins = 20;
+					player2.nextItemCoins = Constants.COINS_GOT_STAIN;
 				}
 				// The next-item cost is hidden once a player holds 100 coins or more.
-				if(player1.coins < 100) {
+				if(player1.coins < Constants.COINS_GOT_MISSILE) {
 					GUI.Label(new Rect(posNextItemCoins1.x, Screen.height - posNextItemCoins1.y, 50, 50), "=" + player1.nextItemCoins + "  coins", style);
 				}
-				if(player2.coins < 100) {
+				if(player2.coins < Constants.COINS_GOT_MISSILE) {
 					GUI.Label(new Rect(posNextItemCoins2.x, Screen.height - posNextItemCoins2.y, 50, 50), "=" + player2.nextItemCoins + "  coins", style);
 				}
 				break;
-			case "STATE_GAME_OVER":
-				if(Global.gameMode.Equals("TWO_PLAYER_MODE")) {
+			case Constants.STATE_GAME_OVER:
+				if(Global.gameMode.Equals(Constants.TWO_PLAYER_MODE)) {
 					// The banner style follows the survivor: player 1 at or below zero health uses
 					// styleWin2. If neither is, no score is drawn.
 					if(player1.health <= 0) {

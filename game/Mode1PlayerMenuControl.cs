@@ -26,10 +26,10 @@ public class Mode1PlayerMenuControl : MonoBehaviour {
 		
 		// Flags are shown only while not playing and only in single-player mode. In any other case
 		// every planet sprite is cleared.
-		if(Global.state != "STATE_PLAYING" && Global.gameMode.Equals("ONE_PLAYER_MODE")){
+		if(Global.state != Constants.STATE_PLAYING && Global.gameMode.Equals(Constants.ONE_PLAYER_MODE)){
 			// A missing key reads as 1, so a fresh save shows planet 1 as current and planets 2 to
 			// 6 as locked.
-			int currentLevel = PlayerPrefs.GetInt("PREF_CURRENT_LEVEL",1);
+			int currentLevel = PlayerPrefs.GetInt(Constants.PREF_CURRENT_LEVEL,1);
 			switch (currentLevel) {
 			// Level 1, zero, negative values and anything above 8 all take this branch, which
 			// shows the first-level layout.

@@ -29,7 +29,7 @@ public class ModeSelection : MonoBehaviour
 	/// mode on the first frame.
 	/// </summary>
 	void Awake(){
-		Global.state = "STATE_HOME";
+		Global.state = Constants.STATE_HOME;
 		Global.gameMode = "";
 		FlurryManager.sendFlurryevent("Pantalla_Menu");
 	}
@@ -68,7 +68,7 @@ public class ModeSelection : MonoBehaviour
 	{
 
 		// Update in Mode selection
-		if (Global.state.Equals ("STATE_HOME") && Input.GetMouseButtonDown (0)) {
+		if (Global.state.Equals (Constants.STATE_HOME) && Input.GetMouseButtonDown (0)) {
 			RaycastHit hit = new RaycastHit ();
 			// Only 3D colliders are hit by this ray, so clickable menu items need a 3D collider,
 			// not a 2D one.
@@ -127,7 +127,7 @@ public class ModeSelection : MonoBehaviour
 					// A level counts as unlocked when its number is at or below the saved
 					// progress, which defaults to 1; both chosen characters must be unlocked or
 					// the click does nothing.
-					if (PlayerPrefs.GetInt("PREF_CURRENT_LEVEL", 1) >= Global.playerOneSelection && PlayerPrefs.GetInt("PREF_CURRENT_LEVEL", 1) >= Global.playerTwoSelection  ) {
+					if (PlayerPrefs.GetInt(Constants.PREF_CURRENT_LEVEL, 1) >= Global.playerOneSelection && PlayerPrefs.GetInt(Constants.PREF_CURRENT_LEVEL, 1) >= Global.playerTwoSelection  ) {
 						ManagerAudio.instance.PlayEffectPlayerOne ((int)ManagerAudio.Effects.Confirm);
 						hit.transform.GetComponent<Animator> ().SetTrigger ("NoVisible");
 						Playing ();
@@ -139,38 +139,38 @@ public class ModeSelection : MonoBehaviour
 					break;
 				// The planet portraits map to planets out of order: 1→3, 2→6, 3→5, 4→1, 5→4, 6→2.
 				case "Portada-planeta_1":
-					if(Global.gameMode.Equals("ONE_PLAYER_MODE")){
-						isLevelAvailable (3);
+					if(Global.gameMode.Equals(Constants.ONE_PLAYER_MODE)){
+						isLevelAvailable (Constants.PLANET_NAME_MENU1);
 						ManagerAudio.instance.PlayEffectPlayerOne ((int)ManagerAudio.Effects.Confirm);
 					}
 					break;
 				case "Portada-planeta_2":
-					if(Global.gameMode.Equals("ONE_PLAYER_MODE")){
-						isLevelAvailable (6);
+					if(Global.gameMode.Equals(Constants.ONE_PLAYER_MODE)){
+						isLevelAvailable (Constants.PLANET_NAME_MENU2);
 						ManagerAudio.instance.PlayEffectPlayerOne ((int)ManagerAudio.Effects.Confirm);
 					}
 					break;
 				case "Portada-planeta_3":
-					if(Global.gameMode.Equals("ONE_PLAYER_MODE")){
-						isLevelAvailable (5);
+					if(Global.gameMode.Equals(Constants.ONE_PLAYER_MODE)){
+						isLevelAvailable (Constants.PLANET_NAME_MENU3);
 						ManagerAudio.instance.PlayEffectPlayerOne ((int)ManagerAudio.Effects.Confirm);
 					}
 					break;
 				case "Portada-planeta_4":
-					if(Global.gameMode.Equals("ONE_PLAYER_MODE")){
-						isLevelAvailable (1);
+					if(Global.gameMode.Equals(Constants.ONE_PLAYER_MODE)){
+						isLevelAvailable (Constants.PLANET_NAME_MENU4);
 						ManagerAudio.instance.PlayEffectPlayerOne ((int)ManagerAudio.Effects.Confirm);
 					}
 					break;
 				case "Portada-planeta_5":
-					if(Global.gameMode.Equals("ONE_PLAYER_MODE")){
-						isLevelAvailable (4);
+					if(Global.gameMode.Equals(Constants.ONE_PLAYER_MODE)){
+						isLevelAvailable (Constants.PLANET_NAME_MENU5);
 						ManagerAudio.instance.PlayEffectPlayerOne ((int)ManagerAudio.Effects.Confirm);
 					}
 					break;
 				case "Portada-planeta_6":
-					if(Global.gameMode.Equals("ONE_PLAYER_MODE")){
-						isLevelAvailable (2);
+					if(Global.gameMode.Equals(Constants.ONE_PLAYER_MODE)){
+						isLevelAvailable (Constants.PLANET_NAME_MENU6);
 						ManagerAudio.instance.PlayEffectPlayerOne ((int)ManagerAudio.Effects.Confirm);
 					}
 					break;
@@ -203,7 +203,7 @@ public class ModeSelection : MonoBehaviour
 
 		// Pause-menu handling runs only while playing; the buttons are children of the pause menu
 		// object, which is why the parent is destroyed.
-		if (Global.state.Equals ("STATE_PLAYING") && Input.GetMouseButtonDown (0)) {
+		if (Global.state.Equals (Constants.STATE_PLAYING) && Input.GetMouseButtonDown (0)) {
 			RaycastHit hit = new RaycastHit ();
 			bool isCollider = Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit);
 			if (isCollider) {
@@ -215,7 +215,7 @@ public class ModeSelection : MonoBehaviour
 					break;
 				case "home_button":
 					Ads.instance.HideBanner();
-					Global.state = "STATE_HOME";
+					Global.state = Constants.STATE_HOME;
 					ManagerAudio.instance.StopAllSounds ();
 					ManagerAudio.instance.PlayMusic ((int)ManagerAudio.Audios.Menu);
 					Time.timeScale = 1f;
@@ -231,9 +231,9 @@ public class ModeSelection : MonoBehaviour
                     Player2.GetComponent<Player2Controller>().ClearSlider();
 					// Going home returns to the menu of the mode just played rather than the
 					// top-level screen.
-					if(Global.gameMode.Equals("ONE_PLAYER_MODE")){
+					if(Global.gameMode.Equals(Constants.ONE_PLAYER_MODE)){
 						OnePlayerMode();
-					}else if(Global.gameMode.Equals("TWO_PLAYER_MODE")){
+					}else if(Global.gameMode.Equals(Constants.TWO_PLAYER_MODE)){
 						TwoPlayerMode();
 					}
 
@@ -257,9 +257,9 @@ public class ModeSelection : MonoBehaviour
 	/// </summary>
 	private void isLevelAvailable (int choosenPlanet)
 	{
-		if (PlayerPrefs.GetInt ("PREF_CURRENT_LEVEL", 1) >= choosenPlanet && PlayerPrefs.GetInt ("PREF_CURRENT_LEVEL", 1) >= Global.playerOneSelection) {
-			if (Global.gameMode.Equals ("ONE_PLAYER_MODE")) {
-				Global.state = "STATE_PLAYING";
+		if (PlayerPrefs.GetInt (Constants.PREF_CURRENT_LEVEL, 1) >= choosenPlanet && PlayerPrefs.GetInt (Constants.PREF_CURRENT_LEVEL, 1) >= Global.playerOneSelection) {
+			if (Global.gameMode.Equals (Constants.ONE_PLAYER_MODE)) {
+				Global.state = Constants.STATE_PLAYING;
 				Global.enemy = choosenPlanet;
 				Playing ();
 			}
@@ -291,7 +291,7 @@ public class ModeSelection : MonoBehaviour
 	public void OnePlayerMode ()
 	{
 		// Will be a 1 Player Mode game
-		Global.gameMode = "ONE_PLAYER_MODE";
+		Global.gameMode = Constants.ONE_PLAYER_MODE;
 		// Changing the state to show 1 player mode menu
 		gameObject.GetComponent<Animator> ().SetTrigger ("1PlayerMode");
 		// Movement of the portrait of 2 player mode and enlargement of the 1 player mode portrait
@@ -307,7 +307,7 @@ public class ModeSelection : MonoBehaviour
 	public void TwoPlayerMode ()
 	{
 		// Will be a 2 Player Mode game
-		Global.gameMode = "TWO_PLAYER_MODE";
+		Global.gameMode = Constants.TWO_PLAYER_MODE;
 		// Changing the state to show 2 player mode menu
 		gameObject.GetComponent<Animator> ().SetTrigger ("2PlayerMode");
 		// Reduction of the 1 player mode portrait and appearence of the 2 player mode portrait
@@ -328,16 +328,16 @@ public class ModeSelection : MonoBehaviour
 	{
 		FlurryManager.sendFlurryevent("Pantalla_Juego");
 		Ads.instance.LoadInterstitial();
-		Global.state = "STATE_PLAYING";
+		Global.state = Constants.STATE_PLAYING;
 		ManagerAudio.instance.PlayMusic ((int)ManagerAudio.Audios.Battle);
-		if (Global.gameMode.Equals ("ONE_PLAYER_MODE")) {
+		if (Global.gameMode.Equals (Constants.ONE_PLAYER_MODE)) {
 
 			background.material.mainTexture = textures [2];
 			gameObject.GetComponent<Animator> ().SetTrigger ("Playing");
 			p1ModeControl.QuitPlanetFlags();
 			PortraitPlayer1.GetComponent<Animator>().SetTrigger ("Back1P");
 			back.GetComponent<Animator> ().SetTrigger ("Out");
-		} else if (Global.gameMode.Equals ("TWO_PLAYER_MODE")) {
+		} else if (Global.gameMode.Equals (Constants.TWO_PLAYER_MODE)) {
 			
 			background.material.mainTexture = textures [2];
 			gameObject.GetComponent<Animator> ().SetTrigger ("Playing");
@@ -369,12 +369,12 @@ public class ModeSelection : MonoBehaviour
 	{
 		FlurryManager.sendFlurryevent("Pantalla_Juego");
 		Ads.instance.LoadInterstitial();
-		Global.state = "STATE_PLAYING";
+		Global.state = Constants.STATE_PLAYING;
 		ManagerAudio.instance.PlayMusic ((int)ManagerAudio.Audios.Battle);
-		if (Global.gameMode.Equals ("ONE_PLAYER_MODE")) {
+		if (Global.gameMode.Equals (Constants.ONE_PLAYER_MODE)) {
 			
 			background.material.mainTexture = textures [2];
-		} else if (Global.gameMode.Equals ("TWO_PLAYER_MODE")) {
+		} else if (Global.gameMode.Equals (Constants.TWO_PLAYER_MODE)) {
 			
 			background.material.mainTexture = textures [2];
 		}
@@ -392,7 +392,7 @@ public class ModeSelection : MonoBehaviour
 	/// </summary>
 	private void askForIncent (bool state)
 	{
-		Global.state = state ? "STATE_INCENT" : "STATE_HOME";
+		Global.state = state ? Constants.STATE_INCENT : Constants.STATE_HOME;
 		canvas.GetComponent<Canvas> ().sortingOrder = state ? 10 : 0;
 		dialog.GetComponent<Image> ().enabled = state;
 		dialogBackground.GetComponent<Image> ().enabled = state;

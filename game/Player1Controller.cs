@@ -17,8 +17,8 @@ public class Player1Controller : MonoBehaviour {
 	public float coins;
 	public float shield;
 	public float posInitial;
-	public float nextItemCoins = 20;
-	public int objectRival=200;
+	public float nextItemCoins = Constants.COINS_GOT_STAIN;
+	public int objectRival=Constants.PLAYER_NO_WEAPON;
 	private float doubleJump; 
 	private Transform groundCheck;              
 	private float groundedRadius = 0.1f;        
@@ -57,7 +57,7 @@ public class Player1Controller : MonoBehaviour {
 			transform.position = new Vector3(posInitial, transform.position.y, transform.position.z);
 		}
 		
-		if(Global.state.Equals("STATE_PLAYING")){
+		if(Global.state.Equals(Constants.STATE_PLAYING)){
 			if(grounded){
 				// The jump counter resets only while playing and grounded, so a second jump is
 				// possible only after landing.
@@ -75,7 +75,7 @@ public class Player1Controller : MonoBehaviour {
 			// Jumping is blocked while the planet animator's base layer is in the EarthQuake
 			// state.
 			if(!animPlanet.GetCurrentAnimatorStateInfo(0).IsName("Base_Layer.EarthQuake")){
-				ManagerAudio.instance.PlayEffectPlayerOne(4);
+				ManagerAudio.instance.PlayEffectPlayerOne(Constants.AUDIO_JUMP_POSITION);
 				doubleJump++;
 				// Velocity is zeroed first, so every later branch sees y equal to 0. Each jump
 				// gets the same 600-unit upward force no matter the earlier fall speed.
@@ -107,12 +107,12 @@ public class Player1Controller : MonoBehaviour {
 				// A box counts as a hit only when the player is below the box's top edge, so
 				// landing on top does no harm.
 				if(transform.position.y < col.transform.position.y + col.collider2D.bounds.size.y / 2){
-					ManagerAudio.instance.PlayEffectPlayerOne(0);
+					ManagerAudio.instance.PlayEffectPlayerOne(Constants.AUDIO_BOX_POSITION);
 					// A shield absorbs the hit. With no shield the player loses 2 health.
 					if(shield > 0){
 						shield--;						
 					}else if(shield == 0){
-						subtractLife(2);
+						subtractLife(Constants.DAMAGE_BOX);
 					}
 					RemoveShield ();
 					string boxType = string.Empty;
@@ -150,7 +150,7 @@ public class Player1Controller : MonoBehaviour {
 				}
 				break;
 			case "Coin":
-				ManagerAudio.instance.PlayEffectPlayerOne(5);
+				ManagerAudio.instance.PlayEffectPlayerOne(Constants.AUDIO_COIN_POSITION);
 				coins++;
 				Destroy (col.gameObject);
 				break;
@@ -170,8 +170,8 @@ public class Player1Controller : MonoBehaviour {
 				if(shield > 0){
 					shield--;					
 				}else if(shield == 0){
-					subtractLife(2);
-					ReleaseCoins(5);
+					subtractLife(Constants.DAMAGE_BOX);
+					ReleaseCoins(Constants.COINS_LOSED);
 				}	
 				RemoveShield();
 				break;
@@ -188,11 +188,11 @@ public class Player1Controller : MonoBehaviour {
 		}
 	}
 	public void IncrementLife(){
-		health += 1;
+		health += Constants.PLUS_LIFE;
 		if(health > maxHealth){
 			health = maxHealth;
 		}
-		healthBarSlider.value += 1 * healthSlice;
+		healthBarSlider.value += Constants.PLUS_LIFE * healthSlice;
 	}
 	
 	public void subtractLife(int amount){
@@ -271,20 +271,20 @@ public class Player1Controller : MonoBehaviour {
 				break;
 		}
 	
-		if(Global.gameMode.Equals("ONE_PLAYER_MODE")){
+		if(Global.gameMode.Equals(Constants.ONE_PLAYER_MODE)){
 			switch (Global.enemy){
 				case 3:
 				case 4:
-					maxHealth = 14;
+					maxHealth = Constants.DIFFICULT_MEDIUM;
 					break;
 				case 5:
-					maxHealth = 10;
+					maxHealth = Constants.DIFFICULT_HARD;
 					break;
 				case 6:
-					maxHealth = 8;
+					maxHealth = Constants.DIFFICULT_EXTREME;
 					break;
 				default:
-					maxHealth = 18;
+					maxHealth = Constants.DIFFICULT_EASY;
 					break;
 			}
 		} else {
@@ -293,12 +293,12 @@ public class Player1Controller : MonoBehaviour {
 		coins = 0;
 		shield = 0;
 		foreach (Transform child in transform) {
-			if(child.name.ToString().Equals("shield")){
+			if(child.name.Equals("shield")){
 				child.GetComponent<SpriteRenderer>().sprite = null;
 			}
 		}
 		
-		objectRival = 200;
+		objectRival = Constants.PLAYER_NO_WEAPON;
 		health = maxHealth;
 		healthBarSlider.maxValue = healthSlice * maxHealth;
 		// The bar fills only after a one-second delay, then animates up toward maxValue.
@@ -306,7 +306,7 @@ public class Player1Controller : MonoBehaviour {
 	}
 	
 	private void FillSlider(){
-		if(Global.state.Equals("STATE_PLAYING")){
+		if(Global.state.Equals(Constants.STATE_PLAYING)){
 			// Adds 50 every 0.05 s until the value reaches maxValue. If the state leaves
 			// STATE_PLAYING, the bar is cleared instead.
 			if(healthBarSlider.value < healthBarSlider.maxValue){
@@ -325,18 +325,18 @@ public class Player1Controller : MonoBehaviour {
 	
 	private void SetShield(){
 		foreach (Transform child in transform) {
-			if(child.name.ToString().Equals("shield")){
+			if(child.name.Equals("shield")){
 				child.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite> ("Images/escudo");
 			}
 		}
 		ManagerAudio.instance.PlayShieldSoundPlayerOne();
 		// The shield is set to exactly 1 and does not add to any shield already held.
-		shield = 1;
+		shield = Constants.ITEM_SHIELD_HITS;
 	}
 	
 	private void RemoveShield(){
 		foreach (Transform child in transform) {
-			if(child.name.ToString().Equals("shield")){
+			if(child.name.Equals("shield")){
 				child.GetComponent<SpriteRenderer>().sprite = null;
 			}
 		}
@@ -344,7 +344,7 @@ public class Player1Controller : MonoBehaviour {
 	}
 
 	public void ReleaseCoins(int amount){
-		ManagerAudio.instance.PlayEffectPlayerOne(9);
+		ManagerAudio.instance.PlayEffectPlayerOne(Constants.AUDIO_LOSECOINS_POSITION);
 		// Coins are released only while the player has some. The loop stops when coins reach 0, so
 		// the count never goes below zero even if amount is larger than coins.
 		if(coins >0)

@@ -9,9 +9,9 @@ public class Player2Controller : MonoBehaviour {
     public int health = 8;
     public int maxHealth = 8;
     public float coins;
-    public float nextItemCoins = 20f;
+    public float nextItemCoins = Constants.COINS_GOT_STAIN;
     public float shield;
-    public int objectRival = 200;
+    public int objectRival = Constants.PLAYER_NO_WEAPON;
 
     float doubleJump;
     float groundedRadius = 0.1f;
@@ -61,7 +61,7 @@ public class Player2Controller : MonoBehaviour {
                                                   this.transform.position.z);
         }
 
-        if (Global.state.Equals("STATE_PLAYING")) {
+        if (Global.state.Equals(Constants.STATE_PLAYING)) {
             if (grounded) {
                 // The jump counter is cleared on any frame where grounded holds, so Jump allows
                 // one jump per landing.
@@ -75,7 +75,7 @@ public class Player2Controller : MonoBehaviour {
     public void Jump() {
         if (doubleJump < 1) {
             if (!animPlanet.GetCurrentAnimatorStateInfo(0).IsName("Base_Layer.EarthQuake")) {
-                ManagerAudio.instance.PlayEffectPlayerTwo(4);
+                ManagerAudio.instance.PlayEffectPlayerTwo(Constants.AUDIO_JUMP_POSITION);
 
                 // Velocity is zeroed first so every jump gets the same 600 upward force whatever
                 // the fall speed. With y now 0, an airborne jump takes the second branch.
@@ -114,7 +114,7 @@ public class Player2Controller : MonoBehaviour {
             // The box only hurts when the player's pivot is below its top edge (centre y plus half
             // its height). Touching it from above does nothing.
             if (transform.position.y < col.transform.position.y + col.collider2D.bounds.size.y / 2) {
-                ManagerAudio.instance.PlayEffectPlayerTwo(0);
+                ManagerAudio.instance.PlayEffectPlayerTwo(Constants.AUDIO_BOX_POSITION);
 
                 // A shield point is spent in place of health, so subtractLife only runs once the
                 // shield is already at zero.
@@ -122,7 +122,7 @@ public class Player2Controller : MonoBehaviour {
                     shield--;
                 }
                 else if (shield == 0) {
-                    subtractLife(2);
+                    subtractLife(Constants.DAMAGE_BOX);
                 }
 
                 RemoveShield();
@@ -177,7 +177,7 @@ public class Player2Controller : MonoBehaviour {
             }
             break;
         case "Coin":
-            ManagerAudio.instance.PlayEffectPlayerTwo(5);
+            ManagerAudio.instance.PlayEffectPlayerTwo(Constants.AUDIO_COIN_POSITION);
             coins++;
             Destroy(col.gameObject);
             break;
@@ -201,8 +201,8 @@ public class Player2Controller : MonoBehaviour {
                 shield--;
             }
             else if (shield == 0) {
-                subtractLife(2);
-                ReleaseCoins(5);
+                subtractLife(Constants.DAMAGE_BOX);
+                ReleaseCoins(Constants.COINS_LOSED);
             }
 
             RemoveShield();
@@ -262,10 +262,10 @@ public class Player2Controller : MonoBehaviour {
             Destroy(child.gameObject);
         }
 
-        if (Global.gameMode.Equals("TWO_PLAYER_MODE")) {
+        if (Global.gameMode.Equals(Constants.TWO_PLAYER_MODE)) {
             SetAnimator(Global.playerTwoSelection);
         }
-        else if (Global.gameMode.Equals("ONE_PLAYER_MODE")) {
+        else if (Global.gameMode.Equals(Constants.ONE_PLAYER_MODE)) {
             SetAnimator(Global.enemy);
         }
     }
@@ -275,9 +275,9 @@ public class Player2Controller : MonoBehaviour {
     /// NumPlayer2 and starts the AI polling loop.
     /// </summary>
     void SetAnimator(int prefab) {
-        if (Global.gameMode == "ONE_PLAYER_MODE") {
+        if (Global.gameMode == Constants.ONE_PLAYER_MODE) {
             this.PlayerChooser.GetComponent<Animator>().SetFloat("NumPlayer2", prefab);
-            (this.gameObject.transform).GetComponent<Player2IA>().Control();
+            this.GetComponent<Player2IA>().Control();
         }
 
         switch (prefab) {
@@ -334,8 +334,8 @@ public class Player2Controller : MonoBehaviour {
 
         // This must run before health and the slider maxValue are set below, since both read
         // maxHealth.
-        if (Global.gameMode.Equals("ONE_PLAYER_MODE")) {
-            maxHealth = 18;
+        if (Global.gameMode.Equals(Constants.ONE_PLAYER_MODE)) {
+            maxHealth = Constants.CPU_PLAYER_HEALTH;
         } else {
             maxHealth = 8;
         }
@@ -343,13 +343,13 @@ public class Player2Controller : MonoBehaviour {
         coins = 0;
         shield = 0;
 
-        foreach (Transform shield in this.gameObject.transform) {
-            if (shield.name.ToString().Equals("shield")) {
-                shield.GetComponent<SpriteRenderer>().sprite = null;
+        foreach (Transform child in this.gameObject.transform) {
+            if (child.name.Equals("shield")) {
+                child.GetComponent<SpriteRenderer>().sprite = null;
             }
         }
 
-        objectRival = 200;
+        objectRival = Constants.PLAYER_NO_WEAPON;
         health = maxHealth;
 
         healthBarSlider.maxValue = healthSlice * maxHealth;
@@ -361,7 +361,7 @@ public class Player2Controller : MonoBehaviour {
     /// state stops the fill and empties the bar.
     /// </summary>
     void FillSlider() {
-        if (Global.state.Equals("STATE_PLAYING")) {
+        if (Global.state.Equals(Constants.STATE_PLAYING)) {
             if (healthBarSlider.value < healthBarSlider.maxValue) {
                 healthBarSlider.value += healthAnimationIncrement;
                 Invoke("FillSlider", 0.05f);
@@ -377,21 +377,21 @@ public class Player2Controller : MonoBehaviour {
     }
 
     void SetShield() {
-        foreach (Transform shield in this.gameObject.transform) {
-            if (shield.name.ToString().Equals("shield")) {
-                shield.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Images/escudo");
+        foreach (Transform child in this.gameObject.transform) {
+            if (child.name.Equals("shield")) {
+                child.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Images/escudo");
             }
         }
 
         ManagerAudio.instance.PlayShieldSoundPlayerTwo();
         // The shield is a count, but a pickup sets it to 1, so shields never stack.
-        shield = 1;
+        shield = Constants.ITEM_SHIELD_HITS;
     }
 
     void RemoveShield() {
-        foreach (Transform shield in this.gameObject.transform) {
-            if (shield.name.ToString().Equals("shield")) {
-                shield.GetComponent<SpriteRenderer>().sprite = null;
+        foreach (Transform child in this.gameObject.transform) {
+            if (child.name.Equals("shield")) {
+                child.GetComponent<SpriteRenderer>().sprite = null;
             }
         }
 
@@ -403,7 +403,7 @@ public class Player2Controller : MonoBehaviour {
     /// to drop. Each coin body gets a random push left and up.
     /// </summary>
     public void ReleaseCoins(int amount) {
-        ManagerAudio.instance.PlayEffectPlayerTwo(9);
+        ManagerAudio.instance.PlayEffectPlayerTwo(Constants.AUDIO_LOSECOINS_POSITION);
 
         if (coins > 0) {
             for (int i = 0; i < amount; i++) {

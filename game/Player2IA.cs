@@ -51,14 +51,14 @@ public class Player2IA : MonoBehaviour {
         anticipationY = -1;
 
         switch (speed) {
-        case 60:
+        case Constants.FAST_SPEED:
             anticipationX = 4.3f;
             anticipationY = -6f;
 
             anticipationX = 4.4f;
             anticipationY = -1;
             break;
-        case 45:
+        case Constants.NORMAL_SPEED:
             anticipationX = 4.9f;
             anticipationY = -6f;
 
@@ -199,22 +199,22 @@ public class Player2IA : MonoBehaviour {
             }
 
             switch (this.controller.objectRival) {
-            case 102:
+            case Constants.PLAYER_WEAPON_STAIN:
                 if (Random.Range(1, ia_attack[0] + 1) == ia_attack[0] / 2) {
                     manager.playerItemSelected(2);
                 }
                 break;
-            case 104:
+            case Constants.PLAYER_WEAPON_ICE:
                 if (Random.Range(1, ia_attack[1] + 1) == ia_attack[1] / 2) {
                     manager.playerItemSelected(2);
                 }
                 break;
-            case 103:
+            case Constants.PLAYER_WEAPON_EARTHQUAKE:
                 if (Random.Range(1, ia_attack[2] + 1) == ia_attack[2] / 2) {
                     manager.playerItemSelected(2);
                 }
                 break;
-            case 101:
+            case Constants.PLAYER_WEAPON_MISSILE:
                 if (Random.Range(1, ia_attack[3] + 1) == ia_attack[3] / 2) {
                     manager.playerItemSelected(2);
                 }
@@ -224,7 +224,7 @@ public class Player2IA : MonoBehaviour {
 
         // Rescheduled even while disabled, so polling continues through a pause. It ends once play
         // stops or the mode changes.
-        if (Global.state.Equals("STATE_PLAYING") && Global.gameMode.Equals("ONE_PLAYER_MODE")) {
+        if (Global.state.Equals(Constants.STATE_PLAYING) && Global.gameMode.Equals(Constants.ONE_PLAYER_MODE)) {
             Invoke("Control", 0.1f);
         }
     }

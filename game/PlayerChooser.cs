@@ -32,7 +32,7 @@ public class PlayerChooser : MonoBehaviour
 
 	void Update ()
 	{
-		if (Global.state.Equals ("STATE_HOME") && Input.GetMouseButtonDown (0)) {
+		if (Global.state.Equals (Constants.STATE_HOME) && Input.GetMouseButtonDown (0)) {
 			RaycastHit hit = new RaycastHit ();
 			bool isCollider = Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit);
 			if (isCollider) {
@@ -85,13 +85,13 @@ public class PlayerChooser : MonoBehaviour
 	private void CheckLockState(){
 		// The lock icon shows when a selection exceeds the saved level, which defaults to 1; for
 		// example, level 3 locks selections 4 to 6.
-		if (PlayerPrefs.GetInt("PREF_CURRENT_LEVEL", 1) < Global.playerTwoSelection) {
+		if (PlayerPrefs.GetInt(Constants.PREF_CURRENT_LEVEL, 1) < Global.playerTwoSelection) {
 			lockStateRender2.sprite = Resources.Load<Sprite> ("Images/lock");
 		} else {
 			lockStateRender2.sprite = null;
 		}
 		
-		if (PlayerPrefs.GetInt("PREF_CURRENT_LEVEL", 1) < Global.playerOneSelection) {
+		if (PlayerPrefs.GetInt(Constants.PREF_CURRENT_LEVEL, 1) < Global.playerOneSelection) {
 			lockStateRender1.sprite = Resources.Load<Sprite> ("Images/lock");
 		} else {
 			lockStateRender1.sprite = null;

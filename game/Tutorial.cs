@@ -18,7 +18,7 @@ public class Tutorial : MonoBehaviour {
 	}
 
 	void Update () {
-		if(Global.state.Equals("STATE_HOME")) {
+		if(Global.state.Equals(Constants.STATE_HOME)) {
 			if(Input.GetMouseButtonDown(0)) {	
 				RaycastHit hit = new RaycastHit();
 				
