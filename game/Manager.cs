@@ -502,11 +502,11 @@ public class Manager : MonoBehaviour
 			// In one-player mode a win raises the saved level only when the beaten enemy index is
 			// at least the current level. For example, beating enemy 3 at level 3 unlocks the
 			// level 3 achievement and saves level 4, while replaying enemy 2 changes nothing.
-			int currentLevel = UnityEngine.PlayerPrefs.GetInt (Constants.PREF_CURRENT_LEVEL, 1);
+			int currentLevel = PlayerPrefs.GetInt (Constants.PREF_CURRENT_LEVEL, 1);
 			if (Global.gameMode.Equals (Constants.ONE_PLAYER_MODE)) {
 				if(Global.enemy >= currentLevel){
 					chechAchievements(currentLevel);
-					UnityEngine.PlayerPrefs.SetInt (Constants.PREF_CURRENT_LEVEL, currentLevel +1);
+					PlayerPrefs.SetInt (Constants.PREF_CURRENT_LEVEL, currentLevel +1);
 				}
 			}
 		}
@@ -579,9 +579,9 @@ public class Manager : MonoBehaviour
 			break;
 			
 		}
-		int currentAchive = UnityEngine.PlayerPrefs.GetInt ("PREFS_ACHIEVE_"+item,0);
+		int currentAchive = PlayerPrefs.GetInt ("PREFS_ACHIEVE_"+item,0);
 		if (currentAchive < 19) {
-			UnityEngine.PlayerPrefs.SetInt ("PREFS_ACHIEVE_"+item,currentAchive +1);
+			PlayerPrefs.SetInt ("PREFS_ACHIEVE_"+item,currentAchive +1);
 		}else if(currentAchive == 19){
 			gameService.unlockAchieve(idAchive);	
 		}
