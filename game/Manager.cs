@@ -267,14 +267,14 @@ public class Manager : MonoBehaviour
 	private void playerJump (int whatPlayer)
 	{
 		if (whatPlayer == 1) {
-			ManagerAudio.instance.PlayEffectPlayerOne (5);
+			ManagerAudio.instance.PlayEffectPlayerOne (Constants.AUDIO_COIN_POSITION);
 			buttonJumpP1.sprite = Resources.Load<Sprite> ("Images/btn_jump2");
 			// The pressed sprite is swapped back after 0.1 s through Invoke, which looks up the
 			// method by name; renaming ResetJumpButtonP1 breaks this silently.
 			this.Invoke ("ResetJumpButtonP1",0.1f);
 			player1.Jump ();
 		} else {
-			ManagerAudio.instance.PlayEffectPlayerTwo (5);
+			ManagerAudio.instance.PlayEffectPlayerTwo (Constants.AUDIO_COIN_POSITION);
 			buttonJumpP2.sprite = Resources.Load<Sprite> ("Images/btn_jump2");
 			this.Invoke ("ResetJumpButtonP2",0.1f);
 			player2.Jump ();
